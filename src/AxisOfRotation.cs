@@ -1,0 +1,9 @@
+/// <summary>
+/// The three spatial axes, X, Y and Z.
+/// </summary>
+public enum AxisOfRotation
+{
+	X,
+	Y,
+	Z
+}

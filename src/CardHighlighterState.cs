@@ -1,0 +1,9 @@
+/// <summary>
+/// DONT_FORCE is the default argument of PlaceUIHighlighter.
+/// </summary>
+public enum CardHighlighterState
+{
+	DONT_FORCE,
+	FORCE_FACEUP,
+	FORCE_FACEDOWN
+}

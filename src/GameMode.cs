@@ -1,0 +1,9 @@
+/// <summary>
+/// Casts from int in PlayGame depend on this order.
+/// </summary>
+public enum GameMode
+{
+	Speedrun,
+	FewestDeaths,
+	Casual
+}

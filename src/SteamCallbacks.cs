@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Persistent singleton with no members of its own.
+/// </summary>
+public class SteamCallbacks : PersistentSingleton<SteamCallbacks>
+{
+
+}
