@@ -61,8 +61,8 @@ public class AdvancedSoundManager : MonoBehaviour
 
         // Both mixer values are read through the music source's mixer, so sfxVol only applies if
         // the UI source shares that mixer. A missing PlayerPrefs key yields 0.
-        backgroundMusicSource.outputAudioMixerGroup.audioMixer.SetFloat("musicVol", PlayerPrefs.GetFloat("musicVol"));
-        backgroundMusicSource.outputAudioMixerGroup.audioMixer.SetFloat("sfxVol", PlayerPrefs.GetFloat("sfxVol"));
+        backgroundMusicSource.outputAudioMixerGroup.audioMixer.SetFloat("musicVol", PlayerPrefs.GetFloat("MusicMixerVolume"));
+        backgroundMusicSource.outputAudioMixerGroup.audioMixer.SetFloat("sfxVol", PlayerPrefs.GetFloat("SFXMixerVolume"));
     }
 
     #region Auido Source Getters
@@ -127,7 +127,7 @@ public class AdvancedSoundManager : MonoBehaviour
     /// <param name="sourceToPlayOn">Source to play on.</param>
     /// <param name="playOneShot">If set to <c>true</c> play one shot.</param>
     /// <param name="delay">Delay.</param>
-    public void PlayAudioEventOn(AudioEvent eventToPlay, AudioSource sourceToPlayOn, bool playOneShot, float delay = 0) {
+    public void PlayAudioEventOn(AudioEvent eventToPlay, AudioSource sourceToPlayOn, bool playOneShot = false, float delay = 0) {
         if (sourceToPlayOn.enabled) {
             if (eventToPlay != null) {
                 // Non-one-shot replay of the same clip restarts the source as is, keeping the

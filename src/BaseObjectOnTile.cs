@@ -68,7 +68,7 @@ public class BaseObjectOnTile : MonoBehaviour
     /// Orthogonal neighbours only. Tiles of another type come back as null entries rather than
     /// being left out, so callers must check for null.
     /// </summary>
-    public virtual List<Tile> GetSurroundingTilesForFireEmber(bool shouldIncludeSelf, TileType type) {
+    public virtual List<Tile> GetSurroundingTilesForFireEmber(bool shouldIncludeSelf = false, TileType type = TileType.Normal) {
         List<Tile> tilesAroundObj = new List<Tile>();
 
         if (CurrentTile != null) {

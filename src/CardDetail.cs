@@ -81,9 +81,12 @@ public class CardDetail {
 			// when the suit difference is a number add 13 if the answer is negative
 			if (rankValue < 0)
 			{
-				// Only underflow is wrapped: if TWO is 0, TWO minus 3 gives -3 + 13 = 10. Overflow
-				// above the highest rank is not wrapped here.
+				// If TWO is 0, TWO minus 3 gives -3 + 13 = 10; above ACE wraps the same way.
 				rankValue = rankValue + 13;
+			}
+			else if (rankValue > 12)
+			{
+				rankValue = rankValue - 13;
 			}
 
 			cardRank = (RANK)rankValue;

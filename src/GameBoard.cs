@@ -340,6 +340,9 @@ public class GameBoard : Singleton<GameBoard> {
             }
         }
 
+        // Example: rows 2 to 6 used gives 6 + 4 = 10.
+        width = 6 + (top - bottom);
+
 	    const float STEP = 0.5F;
 	    // The MaxValue and MinValue checks stop these loops when no tile is used; then the board
 	    // is not moved.
@@ -365,9 +368,6 @@ public class GameBoard : Singleton<GameBoard> {
 	    }
 
         transform.localPosition = position;
-        // Example: rows 2 to 6 used gives 6 + 4 = 10. The loops above leave bottom at 0 and top at
-        // ROWS - 1, so this is always 6 + 8 = 14 whenever any tile is used.
-        width = 6 + (top - bottom);
     }
     
     /* Func: Is the coordinate within bounds of the game board and can the player move to the end tile? */

@@ -3,18 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
 
-public enum LeaderboardMode
-{
-    Player = 0,
-    Global = 1,
-    Friends = 2,
-}
-public enum LeaderboardTitle
-{
-    Speedruns,
-    FewestDeaths, 
-}
-
 /// <summary>
 /// Shows the locally saved scores for the selected title in the slots, ranked in saved order.
 /// </summary>

@@ -1,12 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-/// <summary>
-/// DONT_FORCE flips the highlighter cards on each placement; the FORCE values pin them face up or
-/// face down.
-/// </summary>
-public enum CardHighlighterState {DONT_FORCE, FORCE_FACEUP, FORCE_FACEDOWN}
-
 public class OnSelected : MonoBehaviour, ISelectHandler, IPointerEnterHandler 
 {
     public CardHighlighterState cardHighlighterState;

@@ -51,6 +51,7 @@ public class SaveManager
 		saveData.totalPlayTimeForCurrentRunInSeconds = 0.0;
 		saveData.didDefeatFinalBoss = false;
 		mySaveData = saveData;
+		GameStats.Instance.TotalPlayTimeForCurrentRunInSeconds = TimeSpan.Zero;
 		PlayerPrefs.SetString("Save", JsonUtility.ToJson(mySaveData, true));
 	}
 

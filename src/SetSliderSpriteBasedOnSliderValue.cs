@@ -21,7 +21,7 @@ public class SetSliderSpriteBasedOnSliderValue : MonoBehaviour
             index++;
         }
 
-        // A slider value of 0 or less ends with index 0, so this reads index -1 and throws.
-        sliderHandle.sprite = spritesToUse[index-1];
+        // A slider value of 0 or less ends with index 0 and uses the first sprite.
+        sliderHandle.sprite = spritesToUse[index > 0 ? index - 1 : 0];
     }
 }

@@ -18,5 +18,6 @@ public enum TileEffect
 	GratePartTopRight,
 	GratePartBottomLeft,
 	GratePartBottomRight,
-	FireTriggeringPressurePad
+	FireTriggeringPressurePad,
+	NoEffect = None
 }

@@ -12,5 +12,7 @@ public enum TileType
 	DiamondAreaEntrance,
 	SpadeAreaEntrance,
 	HeartAreaEntrance,
-	BossAreaEntrance
+	BossAreaEntrance,
+	None = Empty,
+	Blocked = Empty
 }

@@ -1,0 +1,275 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The start's jobs (PLAN.md 1-5, the hub part of 10, 13-18), played through the host with typed
+/// commands, each from its own settings file.
+/// </summary>
+public class StartJobsTests : IDisposable
+{
+	readonly string folder = Directory.CreateTempSubdirectory("cardgame").FullName;
+	readonly TextWriter console = Console.Out;
+
+	string Prefs => Path.Combine(folder, "unity.prefs");
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		Directory.Delete(folder, true);
+	}
+
+	static string Do(params string[] commands) => string.Concat(commands.Select(GameHost.Execute));
+
+	static string Shown() => GameHost.Show();
+
+	/// <summary>Boots from the splash screen to the main menu, with a saved run if one is given.</summary>
+	void Boot(Action<SaveData> save = null)
+	{
+		if (save != null)
+		{
+			PlayerPrefs.FilePath = Prefs;
+			SaveData data = new SaveData { currentArea = Areas.Hub };
+			save(data);
+			PlayerPrefs.SetString("Save", JsonUtility.ToJson(data));
+		}
+		GameHost.Boot(Prefs);
+		Do("wait 5");
+	}
+
+	void NewGame(int mode)
+	{
+		Boot();
+		Do("click ShowModeSelectUI", "click PlayGame(" + mode + ")", "key Space", "key Space", "wait 2");
+	}
+
+	void Continue(Action<SaveData> save)
+	{
+		Boot(save);
+		Do("click ShowModeSelectUI", "click OnYesSelected", "wait 1");
+	}
+
+	/// <summary>Row and column of a character on the printed board.</summary>
+	static (int, int) At(string screen, char c)
+	{
+		string[] grid = screen.Split('\n').Select(l => l.TrimEnd('\r')).Where(l => Regex.IsMatch(l, "^  [^ ]{13}$")).ToArray();
+		for (int row = 0; row < grid.Length; row++)
+			if (grid[row].IndexOf(c, 2) >= 0) return (row, grid[row].IndexOf(c, 2) - 2);
+		return (-1, -1);
+	}
+
+	[Fact]
+	public void Job01_StartShowsTheSplashThenTheMenuWithMusicSavedOptionsAndTheCardWandering()
+	{
+		PlayerPrefs.FilePath = Prefs;
+		PlayerPrefs.SetInt("Fullscreen", 0);
+		GameHost.Boot(Prefs);
+		Assert.Contains("StudioLogo: studio logo", Shown());
+		Do("wait 5");
+		string menu = Shown();
+		Assert.DoesNotContain("StudioLogo", menu);
+		Assert.Contains("[ShowModeSelectUI] Play", menu);
+		Assert.Contains("[ShowAreYouSurePanel] Quit", menu);
+		Assert.False(UnityEngine.Screen.fullScreen);
+		Assert.Equal("MenuTrack", AdvancedSoundManager.Instance.backgroundMusicSource.clip.name);
+		Assert.True(AdvancedSoundManager.Instance.backgroundMusicSource.isPlaying);
+		var places = Enumerable.Range(0, 4).Select(i => { Do("wait 1"); return At(Shown(), '@'); }).Append(At(menu, '@')).Distinct().ToList();
+		Assert.DoesNotContain((-1, -1), places);
+		Assert.True(places.Count > 1);
+	}
+
+	[Theory]
+	[InlineData(2, null)]
+	[InlineData(0, "Timer starts after Tutorial")]
+	[InlineData(1, "Deaths: 0")]
+	public void Job02_NewGamePlaysTheSkippableCutsceneThenTheTutorialWithTheModesHud(int mode, string hud)
+	{
+		Boot();
+		Do("click ShowModeSelectUI", "click PlayGame(" + mode + ")", "wait 1");
+		Assert.DoesNotContain("[ShowModeSelectUI]", Shown());
+		Do("key Space");
+		Assert.Contains("Press any key again to skip", Shown());
+		Do("key Space", "wait 2");
+		string tutorial = Shown();
+		Assert.Contains("Use WASD or the arrow keys to move your card", tutorial);
+		Assert.Contains("Goal: TWO of SPADES", tutorial);
+		Assert.Equal(hud != null, tutorial.Contains("Timer starts") || tutorial.Contains("Deaths:"));
+		if (hud != null) Assert.Contains(hud, tutorial);
+		Assert.Equal("InGameTrack", AdvancedSoundManager.Instance.backgroundMusicSource.clip.name);
+	}
+
+	[Fact]
+	public void Job03_ContinueAskedOnPlayNoOpensModeSelectYesLoadsTheHubInTheSavedMode()
+	{
+		Boot(save => { save.currentGameMode = GameMode.Speedrun; save.currentClubRank = RANK.SIX; save.isClubAbilityUnlocked = true; save.totalPlayTimeForCurrentRunInSeconds = 600; });
+		Do("click ShowModeSelectUI");
+		Assert.Contains("Continue your saved run?", Shown());
+		Do("click OnNoSelected");
+		Assert.Contains("[PlayGame(2)] Chill", Shown());
+		Do("click GoBack", "click ShowModeSelectUI", "click OnYesSelected", "wait 1");
+		string hub = Shown();
+		Assert.Contains("Time Spent: 00:10:0", hub);
+		Assert.Contains("ClubsCard: SIX of CLUBS", hub);
+		Assert.Equal((1, 4), At(hub, 'D'));
+		Assert.Equal((1, 6), At(hub, 'p'));
+	}
+
+	[Fact]
+	public void Job04_MatchingTheGoalOpensTheStairsToTheNextLevelAndALevelCanBeSkipped()
+	{
+		NewGame(2);
+		Assert.Equal((4, 4), At(Shown(), '@'));
+		Do("key D");
+		Assert.Contains("Card: TWO of SPADES, face down", Shown());
+		Do("key D", "key D");
+		Assert.Equal((3, 8), At(Shown(), 'e'));
+		Do("key D");
+		Assert.Equal((3, 8), At(Shown(), 'E'));
+		Do("key W", "wait 1");
+		string next = Shown();
+		Assert.Contains("Land on a card face up", next);
+		Assert.Contains("Goal: THREE of SPADES", next);
+		Assert.Equal((3, 5), At(next, '+'));
+		Do("key Escape", "click SkipToNextLevel", "wait 1");
+		Assert.Contains("ClubsCard: TWO of no suit", Shown());
+		Assert.Equal(Areas.Hub, GameStats.Instance.currentArea);
+	}
+
+	[Fact]
+	public void Job05_TutorialHintsNameTheControlsOfTheDeviceInUse()
+	{
+		NewGame(2);
+		Assert.Contains("Use WASD or the arrow keys to move", Shown());
+		Assert.Contains("you can also use a controller", Shown());
+		Do("pad Action3");
+		Assert.Contains("Use the left stick to move", Shown());
+		Do("key Q");
+		Assert.Contains("Use WASD or the arrow keys to move", Shown());
+	}
+
+	[Fact]
+	public void Job10_HubShowsAreaTextsAndCardsAndEntersAnUnlockedArea()
+	{
+		Continue(save => { save.currentGameMode = GameMode.Casual; save.currentClubRank = RANK.SIX; save.isClubAbilityUnlocked = true; });
+		string hub = Shown();
+		Assert.Contains("ClubsCard: SIX of CLUBS", hub);
+		Assert.Contains("DiamondsCard: TWO of no suit", hub);
+		Do("key W", "key A", "key A", "key A", "key A", "key W");
+		Assert.Contains("Your current card in this area is a Six of clubs", Shown());
+		Do("key S", "key D", "key D", "key D", "key D", "key W");
+		Assert.Contains("This area is Locked\n  You need at least a six of diamonds", Shown());
+		Do("key S", "key A", "key A", "key W");
+		Assert.Contains("Your current card in this area is a Two of no suit", Shown());
+		Do("key W", "wait 1");
+		Assert.Equal(Areas.Diamond, GameStats.Instance.currentArea);
+		Assert.DoesNotContain("ClubsCard", Shown());
+	}
+
+	[Fact]
+	public void Job13_PauseResumesSkipsTheTutorialAndSavesBackToTheMenu()
+	{
+		NewGame(2);
+		Do("key Escape");
+		string paused = Shown();
+		Assert.Contains("Paused", paused);
+		Assert.Contains("[OnQuitButtonPressed] Skip Tutorial", paused);
+		Assert.Equal(0f, Time.timeScale);
+		Do("click ResumeGame");
+		Assert.DoesNotContain("Paused", Shown());
+		Assert.Equal(1f, Time.timeScale);
+		Do("key Escape", "click OnQuitButtonPressed", "wait 1");
+		Assert.Contains("ClubsCard", Shown());
+		Do("key Escape");
+		Assert.Contains("[OnQuitButtonPressed] End Run", Shown());
+		Do("click OnSaveAndReturnToMenu", "wait 1");
+		Assert.Contains("[ShowModeSelectUI] Play", Shown());
+		Assert.Equal(Areas.Hub, JsonUtility.FromJson<SaveData>(PlayerPrefs.GetString("Save")).currentArea);
+	}
+
+	[Fact]
+	public void Job14_EndingARunShowsTheResultAndAQualifyingNameGoesOnTheLeaderboard()
+	{
+		Continue(save => { save.currentGameMode = GameMode.FewestDeaths; save.currentClubRank = RANK.ACE; save.isClubAbilityUnlocked = true; save.totalNumberOfDeathsForCurrentRun = 3; });
+		Do("key Escape", "click OnQuitButtonPressed");
+		string over = Shown();
+		Assert.Contains("Game Over", over);
+		Assert.Matches("Game Completion % [1-9][0-9]?\n  Death Count: 3", over);
+		Do("click BackToMenu");
+		Assert.Contains("New high score! Enter your name", Shown());
+		Do("click OnLetterSelected(\"A\")", "click OnLetterSelected(\"L\")", "click OnNameEntered", "wait 1");
+		Assert.Contains("[ShowModeSelectUI] Play", Shown());
+		Assert.Contains("\"Al\"", PlayerPrefs.GetString("FewestDeathsHighScores"));
+		Assert.False(PlayerPrefs.HasKey("Save"));
+	}
+
+	[Fact]
+	public void Job15_LeaderboardsListRankedScoresPerTitleOrNoScores()
+	{
+		Boot();
+		Do("click ShowLeaderboardUI");
+		Assert.Contains("No scores found", Shown());
+		LeaderboardsManager.UpdateSpeedrunScore(1000, new[] { 50, 600 }, "Ann");
+		LeaderboardsManager.UpdateSpeedrunScore(2000, new[] { 100, 3600 }, "Bob");
+		Do("click GoBack", "click ShowLeaderboardUI");
+		string board = Shown();
+		Assert.Contains("Rank  Name  Progress  Time", board);
+		Assert.DoesNotContain("No scores found", board);
+		Assert.True(board.IndexOf("1  Bob  100%  01:00:00") >= 0 && board.IndexOf("1  Bob") < board.IndexOf("2  Ann  50%  00:10:00"));
+		Do("click SetTitleToHell");
+		Assert.Contains("Rank  Name  Progress  Deaths", Shown());
+		Assert.Contains("No scores found", Shown());
+	}
+
+	[Fact]
+	public void Job16_OptionsAreAppliedAndKeptAcrossStarts()
+	{
+		Boot();
+		Do("click ShowOptionsUI", "click ToggleFullscreen", "click ToggleSlowMoMode", "slide MusicSlider 0.5", "slide SFXSlider 0.25");
+		string options = Shown();
+		Assert.Contains("[ToggleFullscreen] Fullscreen Disabled", options);
+		Assert.Contains("[ToggleSlowMoMode] Slow Mo Mode Enabled", options);
+		GameHost.Boot(Prefs);
+		Do("wait 5", "click ShowOptionsUI");
+		options = Shown();
+		Assert.Contains("Fullscreen Disabled", options);
+		Assert.Contains("<MusicSlider> 0.5", options);
+		Assert.Contains("<SFXSlider> 0.25", options);
+		Assert.False(UnityEngine.Screen.fullScreen);
+		AdvancedSoundManager.Instance.backgroundMusicSource.outputAudioMixerGroup.audioMixer.GetFloat("musicVol", out float music);
+		Assert.Equal(20f * Mathf.Log10(0.5f), music, 3);
+		Do("click SaveOptions", "click ShowModeSelectUI", "click PlayGame(2)", "key Space", "key Space", "wait 2");
+		Assert.Equal(0.5f, Time.timeScale);
+	}
+
+	[Fact]
+	public void Job17_CreditsOpenTheirLinksAndQuitAsksFirst()
+	{
+		Boot();
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		Do("click ShowCreditsUI", "click OpenDiscordLink", "click OpenTwitterLink", "click Back");
+		Assert.Contains("OpenURL: https://chat.example/invite", log.ToString());
+		Assert.Contains("OpenURL: https://social.example/studio", log.ToString());
+		Do("click ShowAreYouSurePanel");
+		Assert.Contains("Are you sure you want to quit?", Shown());
+		Do("click OnNoSelected");
+		Assert.DoesNotContain("Are you sure", Shown());
+		Assert.False(Application.QuitRequested);
+		Do("click ShowAreYouSurePanel", "click OnYesSelected");
+		Assert.True(Application.QuitRequested);
+	}
+
+	[Fact]
+	public void Job18_SpeedrunTimerAndDeathCounterStopAtTheirCaps()
+	{
+		Continue(save => { save.currentGameMode = GameMode.Speedrun; save.totalPlayTimeForCurrentRunInSeconds = 71998.5; });
+		Assert.Contains("Time Spent: 19:59:5", Shown());
+		Do("wait 3");
+		Assert.Contains("Max Play Time Reached: 20:00:00", Shown());
+		Continue(save => { save.currentGameMode = GameMode.FewestDeaths; save.totalNumberOfDeathsForCurrentRun = 72005; });
+		Assert.Contains("Max Deaths Reached: 72000", Shown());
+	}
+}
