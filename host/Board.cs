@@ -111,7 +111,6 @@ static class Board
 		}
 		sb.Append("  ").AppendLine(string.Join(", ", Legend.Where(l => used.Contains(l.Key) && l.Key != '#').Select(l => l.Key + " " + l.Value)));
 		Player player = board.player;
-		foreach (Enemy en in Object.FindObjectsOfType<Enemy>()) sb.AppendLine("DBG " + en.name + " " + en.enabled + " started=" + player.HasPlayerStartedMoving + " pos=" + en.transform.position.x + "," + en.transform.position.y + " t=" + Time.time + " ts=" + Time.timeScale);
 		sb.Append("  Card: ").AppendLine(CardText(player, player.IsCardFlippedOnX == player.IsCardFlippedOnY));
 		if (GameHost.IsShown(board.endCard.gameObject))
 			sb.Append("  Goal: ").AppendLine(CardText(board.endCard, true));

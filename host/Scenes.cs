@@ -220,7 +220,7 @@ static class Scenes
 		ui.inGameUI = Go("InGameUI", canvas, false);
 		Transform hud = ui.inGameUI.transform;
 		ui.currentLevelText = Text("CurrentLevelText", hud);
-		ui.targetText = Text("TargetText", hud, "Match the goal card");
+		ui.targetText = Text("TargetText", hud);
 		ui.currentCardImage = Image("CurrentCard", hud);
 		ui.currentCardText = Text("CurrentCardText", hud);
 		ui.hubText = Text("HubText", hud, "", false);
