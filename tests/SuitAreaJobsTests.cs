@@ -1,0 +1,248 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The suit areas' and bosses' jobs (PLAN.md 6-9, 11, 12) and an area resumed at its saved rank,
+/// played through the host with typed commands from a saved run continued into the hub.
+/// </summary>
+public class SuitAreaJobsTests : IDisposable
+{
+	readonly string folder = Directory.CreateTempSubdirectory("cardgame").FullName;
+	readonly TextWriter console = Console.Out;
+	readonly StringWriter log = new StringWriter();
+
+	const int Club = 0, Diamond = 1, Spade = 2, Heart = 3, Boss = 4;
+	/// <summary>Hub keys from the start tile to each area's entrance, in the order above.</summary>
+	static readonly string[] HubPaths = { "W A A A A W W", "W A A W W", "W W W", "W D D W W", "W D D D D W W" };
+	/// <summary>The saved rank each area's levels start at: the suit level, then TWO, FIVE, EIGHT, JACK.</summary>
+	static readonly RANK[] LevelRanks = { RANK.TWO, RANK.TWO, RANK.FIVE, RANK.EIGHT, RANK.JACK };
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		Directory.Delete(folder, true);
+	}
+
+	static string Do(params string[] commands) => string.Concat(commands.Select(GameHost.Execute));
+
+	/// <summary>Presses keys one after another ("D D Space"); "~" waits a beat for a turn to end.</summary>
+	static void Keys(string keys)
+	{
+		foreach (string key in keys.Split(' '))
+			Do(key == "~" ? "wait 0.5" : "key " + key);
+	}
+
+	static string Shown() => GameHost.Show();
+
+	/// <summary>Row and column of a character on the printed board.</summary>
+	static (int, int) At(string screen, char c)
+	{
+		string[] grid = screen.Split('\n').Select(l => l.TrimEnd('\r')).Where(l => Regex.IsMatch(l, "^  [^ ]{13}$")).ToArray();
+		for (int row = 0; row < grid.Length; row++)
+			if (grid[row].IndexOf(c, 2) >= 0) return (row, grid[row].IndexOf(c, 2) - 2);
+		return (-1, -1);
+	}
+
+	/// <summary>Continues a saved run and walks from the hub into an area.</summary>
+	void Enter(int area, SaveData data)
+	{
+		PlayerPrefs.FilePath = Path.Combine(folder, "unity.prefs");
+		data.currentArea = Areas.Hub;
+		PlayerPrefs.SetString("Save", JsonUtility.ToJson(data));
+		GameHost.Boot(PlayerPrefs.FilePath);
+		Console.SetOut(log);
+		Do("wait 5", "click ShowModeSelectUI", "click OnYesSelected", "wait 2");
+		Keys(HubPaths[area]);
+		Do("wait 2");
+	}
+
+	/// <summary>Enters a suit area at one of its levels: the other suits are aces, every earlier ability is had.</summary>
+	void Level(int area, int level, GameMode mode = GameMode.Casual)
+	{
+		RANK[] ranks = { RANK.ACE, RANK.ACE, RANK.ACE, RANK.ACE };
+		bool[] unlocked = { true, true, true, true };
+		if (area < Boss)
+		{
+			ranks[area] = LevelRanks[level];
+			unlocked[area] = level > 0;
+		}
+		Enter(area, new SaveData
+		{
+			currentGameMode = mode,
+			currentClubRank = ranks[0], isClubAbilityUnlocked = unlocked[0],
+			currentDiamondRank = ranks[1], isDiamondAbilityUnlocked = unlocked[1],
+			currentSpadeRank = ranks[2], isSpadeAbilityUnlocked = unlocked[2],
+			currentHeartRank = ranks[3], isHeartAbilityUnlocked = unlocked[3],
+		});
+	}
+
+	[Fact]
+	public void Job06_SuitCardsGiveTheSuitAndItsAbilityAndRankCardsChangeTheRank()
+	{
+		Level(Club, 0);
+		Assert.Contains("Card: TWO of NONE", Shown());
+		Assert.False(GameBoard.Instance.player.suitSelector.IsSuitUnlocked(SUIT.CLUBS));
+		Keys("D D");
+		Assert.Contains("Card: TWO of CLUBS", Shown());
+		Assert.True(GameBoard.Instance.player.suitSelector.IsSuitUnlocked(SUIT.CLUBS));
+
+		// Club1: the rotator turns the card sideways, so the sideways +2 card is taken; the
+		// upright +1 card is taken only once a second rotator has turned it back.
+		Level(Club, 1);
+		Keys("D ~ D");
+		Assert.Contains("Card: FOUR of CLUBS, sideways", Shown());
+		Keys("D ~ D");
+		Assert.Contains("Card: FIVE of CLUBS", Shown());
+	}
+
+	[Fact]
+	public void Job07_TileEffectsRotatePadsGatesNoRedAndTheFirePad()
+	{
+		Level(Club, 1);
+		Keys("D");
+		Assert.Contains("Card: TWO of CLUBS, sideways", Shown());
+
+		// A block carried onto the pressure pad holds the gate open.
+		Level(Heart, 0);
+		Assert.Equal((4, 8), At(Shown(), '|'));
+		Keys("D D E D D E");
+		Assert.Equal((-1, -1), At(Shown(), '|'));
+
+		// No dash on the red crossed tile.
+		Level(Diamond, 2);
+		Keys("D D LeftShift");
+		Assert.Equal((4, 3), At(Shown(), '@'));
+
+		// The fire pad sets fire and opens every gate for good.
+		Level(Heart, 3);
+		Keys("D D D D");
+		string screen = Shown();
+		Assert.Contains("~ fire", screen);
+		Assert.Equal((-1, -1), At(screen, '|'));
+		Keys("D");
+		Assert.Equal((-1, -1), At(Shown(), '|'));
+	}
+
+	[Fact]
+	public void Job08_TheFourSuitAbilities()
+	{
+		Level(Club, 0);
+		Keys("D D Q");
+		Assert.Contains("Card: TWO of CLUBS, sideways", Shown());
+
+		// The dash slides to the goal without flipping the card, which five steps would.
+		Level(Diamond, 0);
+		Keys("D D LeftShift");
+		Do("wait 1");
+		Assert.Equal((4, 9), At(Shown(), '@'));
+		Assert.Contains("E exit stairs (open)", Shown());
+
+		Level(Spade, 0);
+		Keys("D D Space");
+		Do("wait 1");
+		Assert.Equal((4, 10), At(Shown(), 't'));
+		Assert.Equal((-1, -1), At(Shown(), '|'));
+
+		// The carried block goes into the gap ahead and bridges it once dropped.
+		Level(Heart, 1);
+		Keys("D E D E D");
+		Assert.Equal((4, 5), At(Shown(), '@'));
+	}
+
+	[Fact]
+	public void Job09_HazardsKillTheCardWhichRespawnsOrRestartsTheRoomAndDeathsAreCounted()
+	{
+		Level(Club, 2);
+		Keys("D D D");
+		Do("wait 1.5");
+		Assert.Contains("PLAYER DIED: Scissors", log.ToString());
+		Assert.Contains("Achievement unlocked: GET_FIRST_DEATH", log.ToString());
+		Assert.Equal((4, 2), At(Shown(), '@'));
+		Assert.Equal(1, GameStats.Instance.TotalNumberOfDeathsForCurrentRun);
+
+		Level(Club, 2, GameMode.FewestDeaths);
+		Keys("D D D");
+		Do("wait 3");
+		Assert.Contains("STATE: RestartLevelState", log.ToString());
+		Assert.Equal(1, GameStats.Instance.TotalNumberOfDeathsForCurrentRun);
+		Assert.Contains("Deaths: 1", Shown());
+		Assert.Equal((4, 2), At(Shown(), '@'));
+		Assert.Contains("Goal: EIGHT of CLUBS, sideways", Shown());
+	}
+
+	[Fact]
+	public void Job11_ClearingALevelRaisesTheSavedRankAndOpensTheNextArea()
+	{
+		Level(Club, 2);
+		Assert.False(GameStats.Instance.IsAreaUnlocked(Areas.Diamond));
+		Keys("D");
+		Do("wait 2");
+		Keys("D D D D Q D Q D D D");
+		Do("wait 3");
+		Assert.Equal(RANK.EIGHT, SaveManager.Instance.mySaveData.currentClubRank);
+		Assert.True(GameStats.Instance.IsAreaUnlocked(Areas.Diamond));
+		Assert.Contains("Goal: JACK of CLUBS, sideways", Shown());
+	}
+
+	[Fact]
+	public void Job12_EachBossFallsWithItsAchievementAndTheFinalBossEndsTheRun()
+	{
+		Level(Club, 4);
+		Keys("A Space D Space ~ S S S D Space ~ A Space");
+		Do("wait 3");
+		Assert.Contains("Achievement unlocked: DEFEAT_CLUB_BOSS", log.ToString());
+		Assert.Equal((-1, -1), At(Shown(), '|'));
+
+		// The last level of an area leads back to the hub.
+		Level(Diamond, 4);
+		Keys("D Space");
+		Do("wait 3.5");
+		Assert.Contains("Achievement unlocked: DEFEAT_DIAMOND_BOSS", log.ToString());
+		Keys("D D D D D W D D D D");
+		Do("wait 3");
+		Assert.Contains("DiamondsCard: ACE of DIAMONDS", Shown());
+
+		Level(Spade, 4);
+		Assert.Equal((4, 2), At(Shown(), 'V'));
+		Keys("D Space ~ ~ Space ~ ~ Space ~ ~ Space");
+		Do("wait 3");
+		Assert.Contains("Achievement unlocked: DEFEAT_SPADE_BOSS", log.ToString());
+		Assert.Equal((4, 2), At(Shown(), 'v'));
+
+		Level(Heart, 4);
+		Keys("A A");
+		Do("wait 5");
+		Assert.Contains("Achievement unlocked: DEFEAT_HEART_BOSS", log.ToString());
+
+		Level(Boss, 0);
+		Assert.Contains("Goal: KING of SPADES", Shown());
+		Keys("A Space ~ ~ A A A W Space S S D D D D D D D D ~ ~ S Space");
+		Do("wait 3.5");
+		Keys("S A A A A A A A A");
+		Do("wait 2.5");
+		Keys("D W Space");
+		Do("wait 4");
+		Assert.Contains("Achievement unlocked: DEFEAT_FINAL_BOSS", log.ToString());
+		Assert.True(GameStats.Instance.DidDefeatFinalBoss);
+		Keys("W W A Space ~ ~ D D D D D S");
+		Assert.Contains("Card: KING of SPADES", Shown());
+		Keys("S S S S S D S");
+		Do("wait 3");
+		Assert.Contains("Game Completion % 100", Shown());
+	}
+
+	[Fact]
+	public void AnAreaResumesAtTheLevelOfItsSavedRank()
+	{
+		Level(Spade, 3);
+		Assert.Equal(3, GameBoard.Instance.currentLevel);
+		string screen = Shown();
+		Assert.Contains("Card: EIGHT of SPADES", screen);
+		Assert.Contains("Goal: JACK of SPADES", screen);
+		Assert.Contains("R rotator", screen);
+	}
+}
