@@ -157,8 +157,8 @@ static class Prefabs
 		SpadeBoss spade = Enemy<SpadeBoss>(EnemyType.SpadeBoss);
 		spade.ballAmmoPrefab = ball;
 		spade.spadeBossShotAudioEvent = Sound("SpadeBossShot");
-		spade.straightShotTransform = Muzzle(spade, "StraightShot", 0);
-		spade.fortyFiveUpShotTransform = Muzzle(spade, "FortyFiveUpShot", 45);
+		spade.straightShotTransform = Muzzle(spade, "StraightShot", -90);
+		spade.fortyFiveUpShotTransform = Muzzle(spade, "FortyFiveUpShot", -135);
 		spade.fortyFiveDownShotTransform = Muzzle(spade, "FortyFiveDownShot", -45);
 		HeartBoss heart = Enemy<HeartBoss>(EnemyType.HeartBoss);
 		Set(heart, "buzzsawAnimator", Animator(heart.gameObject));

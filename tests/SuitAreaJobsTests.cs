@@ -208,7 +208,9 @@ public class SuitAreaJobsTests : IDisposable
 
 		Level(Spade, 4);
 		Assert.Equal((4, 2), At(Shown(), 'V'));
-		Keys("D Space ~ ~ Space ~ ~ Space ~ ~ Space");
+		// Three hits, then out of the row the boss fires along (it follows the card's height) and
+		// right again for the fourth; then a step aside from the crossbows' shots.
+		Keys("D Space ~ ~ Space ~ ~ Space W D Space S D");
 		Do("wait 3");
 		Assert.Contains("Achievement unlocked: DEFEAT_SPADE_BOSS", log.ToString());
 		Assert.Equal((4, 2), At(Shown(), 'v'));
