@@ -57,7 +57,7 @@ static class Board
 	{
 		if (go.GetComponent<Player>() != null) return '@';
 		Enemy enemy = go.GetComponent<Enemy>();
-		if (enemy != null && enemy.enemyDetails != null && enemy.spriteRenderer != null && enemy.spriteRenderer.enabled)
+		if (enemy != null && enemy.enemyDetails != null && enemy.spriteRenderer != null && enemy.spriteRenderer.enabled && enemy.spriteRenderer.color.a > 0)
 		{
 			GroundSpikes spikes = enemy as GroundSpikes;
 			return spikes != null && spikes.AreSpikesExtended ? 'V' : EnemyChars[(int)enemy.enemyDetails.enemyType];
