@@ -64,7 +64,7 @@ static class Scenes
 			for (int rank = 0; rank <= (int)RANK.ACE; rank++)
 				cardSprites.Add(new Sprite((SUIT)suit == SUIT.NONE ? ((RANK)rank).ToString() : (RANK)rank + " of " + (SUIT)suit));
 
-		Add<EventSystem>("EventSystem");
+		Add<EventSystem>("EventSystem").gameObject.AddComponent<PreventDeselectionGroup>();
 		Add<GameStateManager>("GameStateManager");
 
 		ScreenFadeManager fade = Add<ScreenFadeManager>("ScreenFadeManager");
