@@ -174,7 +174,7 @@ public static class GameHost
 			else if (go.name.EndsWith("Row"))
 				sb.Append("  ").AppendLine(TextsIn(go));
 			else if (slider != null)
-				sb.Append(mark).Append("<" + go.name + "> ").AppendLine(slider.value.ToString("0.##", CultureInfo.InvariantCulture));
+				sb.Append(mark).Append("<" + go.name + "> ").Append(slider.value.ToString("0.##", CultureInfo.InvariantCulture)).Append("  ").AppendLine(TextsIn(go));
 			else if (text != null && text.text != "")
 				sb.Append("  ").AppendLine(text.text.Replace("\n", "\n  "));
 			else if (image != null && image.sprite != null && Scenes.Pictures.Any(go.name.EndsWith))

@@ -220,21 +220,22 @@ public class SuitAreaJobsTests : IDisposable
 		Do("wait 5");
 		Assert.Contains("Achievement unlocked: DEFEAT_HEART_BOSS", log.ToString());
 
+		int bossLogStart = log.ToString().Length;
 		Level(Boss, 0);
 		Assert.Contains("Goal: KING of SPADES", Shown());
-		Keys("A Space ~ ~ A A A W Space S S D D D D D D D D ~ ~ S Space");
-		Do("wait 3.5");
-		Keys("S A A A A A A A A");
-		Do("wait 2.5");
-		Keys("D W Space");
-		Do("wait 4");
+		// A laser goes out when it burns the boss; its switch hit again before the boss is out of
+		// the beam burns it once more: the row laser twice as the boss comes down, then the column
+		// laser twice as it comes left, all before its first shots.
+		Keys("A Space ~ Space A A A W Space Space");
+		Do("wait 1");
 		Assert.Contains("Achievement unlocked: DEFEAT_FINAL_BOSS", log.ToString());
 		Assert.True(GameStats.Instance.DidDefeatFinalBoss);
-		Keys("W W A Space ~ ~ D D D D D S");
+		Keys("D D D D W");
 		Assert.Contains("Card: KING of SPADES", Shown());
 		Keys("S S S S S D S");
 		Do("wait 3");
 		Assert.Contains("Game Completion % 100", Shown());
+		Assert.DoesNotContain("PLAYER DIED", log.ToString().Substring(bossLogStart));
 	}
 
 	[Fact]
