@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -9,23 +8,8 @@ using Xunit;
 /// The start's jobs (PLAN.md 1-5, the hub part of 10, 13-18), played through the host with typed
 /// commands, each from its own settings file.
 /// </summary>
-public class StartJobsTests : IDisposable
+public class StartJobsTests : HostTest
 {
-	readonly string folder = Directory.CreateTempSubdirectory("cardgame").FullName;
-	readonly TextWriter console = Console.Out;
-
-	string Prefs => Path.Combine(folder, "unity.prefs");
-
-	public void Dispose()
-	{
-		Console.SetOut(console);
-		Directory.Delete(folder, true);
-	}
-
-	static string Do(params string[] commands) => string.Concat(commands.Select(GameHost.Execute));
-
-	static string Shown() => GameHost.Show();
-
 	/// <summary>Boots from the splash screen to the main menu, with a saved run if one is given.</summary>
 	void Boot(Action<SaveData> save = null)
 	{
@@ -50,15 +34,6 @@ public class StartJobsTests : IDisposable
 	{
 		Boot(save);
 		Do("click ShowModeSelectUI", "click OnYesSelected", "wait 1");
-	}
-
-	/// <summary>Row and column of a character on the printed board.</summary>
-	static (int, int) At(string screen, char c)
-	{
-		string[] grid = screen.Split('\n').Select(l => l.TrimEnd('\r')).Where(l => Regex.IsMatch(l, "^  [^ ]{13}$")).ToArray();
-		for (int row = 0; row < grid.Length; row++)
-			if (grid[row].IndexOf(c, 2) >= 0) return (row, grid[row].IndexOf(c, 2) - 2);
-		return (-1, -1);
 	}
 
 	[Fact]

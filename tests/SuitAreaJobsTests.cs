@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -9,10 +8,8 @@ using Xunit;
 /// The suit areas' and bosses' jobs (PLAN.md 6-9, 11, 12) and an area resumed at its saved rank,
 /// played through the host with typed commands from a saved run continued into the hub.
 /// </summary>
-public class SuitAreaJobsTests : IDisposable
+public class SuitAreaJobsTests : HostTest
 {
-	readonly string folder = Directory.CreateTempSubdirectory("cardgame").FullName;
-	readonly TextWriter console = Console.Out;
 	readonly StringWriter log = new StringWriter();
 
 	const int Club = 0, Diamond = 1, Spade = 2, Heart = 3, Boss = 4;
@@ -21,14 +18,6 @@ public class SuitAreaJobsTests : IDisposable
 	/// <summary>The saved rank each area's levels start at: the suit level, then TWO, FIVE, EIGHT, JACK.</summary>
 	static readonly RANK[] LevelRanks = { RANK.TWO, RANK.TWO, RANK.FIVE, RANK.EIGHT, RANK.JACK };
 
-	public void Dispose()
-	{
-		Console.SetOut(console);
-		Directory.Delete(folder, true);
-	}
-
-	static string Do(params string[] commands) => string.Concat(commands.Select(GameHost.Execute));
-
 	/// <summary>Presses keys one after another ("D D Space"); "~" waits a beat for a turn to end.</summary>
 	static void Keys(string keys)
 	{
@@ -36,21 +25,10 @@ public class SuitAreaJobsTests : IDisposable
 			Do(key == "~" ? "wait 0.5" : "key " + key);
 	}
 
-	static string Shown() => GameHost.Show();
-
-	/// <summary>Row and column of a character on the printed board.</summary>
-	static (int, int) At(string screen, char c)
-	{
-		string[] grid = screen.Split('\n').Select(l => l.TrimEnd('\r')).Where(l => Regex.IsMatch(l, "^  [^ ]{13}$")).ToArray();
-		for (int row = 0; row < grid.Length; row++)
-			if (grid[row].IndexOf(c, 2) >= 0) return (row, grid[row].IndexOf(c, 2) - 2);
-		return (-1, -1);
-	}
-
 	/// <summary>Continues a saved run and walks from the hub into an area.</summary>
 	void Enter(int area, SaveData data)
 	{
-		PlayerPrefs.FilePath = Path.Combine(folder, "unity.prefs");
+		PlayerPrefs.FilePath = Prefs;
 		data.currentArea = Areas.Hub;
 		PlayerPrefs.SetString("Save", JsonUtility.ToJson(data));
 		GameHost.Boot(PlayerPrefs.FilePath);
