@@ -218,12 +218,12 @@ static class Prefabs
 		Text("Title", panel.transform, "New high score! Enter your name");
 		panel.nameText = Text("NameText", panel.transform);
 		panel.nameField = Add<InputField>("NameField", panel.transform);
+		List<Component> keys = new List<Component>();
 		for (char letter = 'A'; letter <= 'Z'; letter++)
-		{
-			GameObject button = Button(panel.transform, "OnLetterSelected(\"" + letter + "\")", panel, letter.ToString()).gameObject;
-			if (letter == 'A') panel.aButton = button;
-		}
-		Button(panel.transform, "OnBackSpaceLetter", panel, "Backspace");
-		Button(panel.transform, "OnNameEntered", panel, "Done");
+			keys.Add(Button(panel.transform, "OnLetterSelected(\"" + letter + "\")", panel, letter.ToString()));
+		panel.aButton = keys[0].gameObject;
+		keys.Add(Button(panel.transform, "OnBackSpaceLetter", panel, "Backspace"));
+		keys.Add(Button(panel.transform, "OnNameEntered", panel, "Done"));
+		Grid(7, keys.ToArray());
 	}
 }

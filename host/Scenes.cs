@@ -64,7 +64,8 @@ static class Scenes
 			for (int rank = 0; rank <= (int)RANK.ACE; rank++)
 				cardSprites.Add(new Sprite((SUIT)suit == SUIT.NONE ? ((RANK)rank).ToString() : (RANK)rank + " of " + (SUIT)suit));
 
-		Add<EventSystem>("EventSystem").gameObject.AddComponent<PreventDeselectionGroup>();
+		EventSystem events = Add<EventSystem>("EventSystem");
+		events.gameObject.AddComponent<PreventDeselectionGroup>();
 		Add<GameStateManager>("GameStateManager");
 
 		ScreenFadeManager fade = Add<ScreenFadeManager>("ScreenFadeManager");
@@ -88,7 +89,7 @@ static class Scenes
 		board.endCard.cardSprites = new List<Sprite>();
 		board.endCard.spriteRenderer = board.endCard.gameObject.AddComponent<SpriteRenderer>();
 
-		BuildUI(board);
+		BuildUI(board, events);
 	}
 
 	static string LevelPath(string name) => "Levels/" + name;
@@ -167,7 +168,7 @@ static class Scenes
 		return player;
 	}
 
-	static void BuildUI(GameBoard board)
+	static void BuildUI(GameBoard board, EventSystem events)
 	{
 		UIManager ui = Add<UIManager>("Canvas");
 		Transform canvas = ui.transform;
@@ -185,25 +186,27 @@ static class Scenes
 		OnSelected options = Button(menu, "ShowOptionsUI", ui, "Options");
 		OnSelected credits = Button(menu, "ShowCreditsUI", ui, "Credits");
 		OnSelected quit = Button(menu, "ShowAreYouSurePanel", ui, "Quit");
+		Grid(1, play, leaderboards, options, credits, quit);
+		events.firstSelectedGameObject = play.gameObject;
 
 		ModeSelectUI modes = ui.modeSelectUI = Add<ModeSelectUI>("ModeSelectUI", canvas, false);
 		modes.chillButtonOnSelect = Button(modes.transform, "PlayGame(2)", ui, "Chill");
 		modes.speedrunButtonOnSelect = Button(modes.transform, "PlayGame(0)", ui, "Speedrun");
 		modes.hellButtonOnSelect = Button(modes.transform, "PlayGame(1)", ui, "Fewest Deaths");
-		Button(modes.transform, "GoBack", modes, "Back");
+		Grid(1, modes.chillButtonOnSelect, modes.speedrunButtonOnSelect, modes.hellButtonOnSelect, Button(modes.transform, "GoBack", modes, "Back"));
 		modes.modeDescriptionText = Text("ModeDescription", modes.transform, "", false);
 		modes.modeSelectButtonOnSelect = play;
 
 		ContinueGamePanel continuePanel = ui.continueGamePanel = Add<ContinueGamePanel>("ContinueGamePanel", canvas, false);
 		Text("Question", continuePanel.transform, "Continue your saved run?");
 		continuePanel.yesButton = Button(continuePanel.transform, "OnYesSelected", continuePanel, "Yes");
-		Button(continuePanel.transform, "OnNoSelected", continuePanel, "No");
-		continuePanel.modeSelectButton = play;
+		Grid(2, continuePanel.yesButton, Button(continuePanel.transform, "OnNoSelected", continuePanel, "No"));
+		continuePanel.modeSelectButton = modes.chillButtonOnSelect;
 
 		AreYouSurePanel sure = ui.areYouSurePanel = Add<AreYouSurePanel>("AreYouSurePanel", canvas, false);
 		Text("Question", sure.transform, "Are you sure you want to quit?");
 		sure.yesButton = Button(sure.transform, "OnYesSelected", sure, "Yes");
-		Button(sure.transform, "OnNoSelected", sure, "No");
+		Grid(2, sure.yesButton, Button(sure.transform, "OnNoSelected", sure, "No"));
 		sure.modeSelectButton = quit;
 
 		BuildOptions(ui, options);
@@ -211,9 +214,10 @@ static class Scenes
 
 		CreditsUI creditsUI = ui.creditsUI = Add<CreditsUI>("CreditsUI", canvas, false);
 		Text("CreditsText", creditsUI.transform, "Credits\nDesign, code, art and music by the game's team");
-		Button(creditsUI.transform, "OpenDiscordLink", creditsUI, "Discord");
-		Button(creditsUI.transform, "OpenTwitterLink", creditsUI, "Twitter");
+		OnSelected discord = Button(creditsUI.transform, "OpenDiscordLink", creditsUI, "Discord");
+		OnSelected twitter = Button(creditsUI.transform, "OpenTwitterLink", creditsUI, "Twitter");
 		creditsUI.backButtonOnSelected = Button(creditsUI.transform, "Back", creditsUI, "Back");
+		Grid(1, discord, twitter, creditsUI.backButtonOnSelected);
 		creditsUI.creditsButtonOnSelected = credits;
 
 		// In-game HUD
@@ -242,9 +246,10 @@ static class Scenes
 		ui.pauseUI = Go("PauseUI", canvas, false);
 		Text("PausedText", ui.pauseUI.transform, "Paused");
 		ui.resumeButton = Button(ui.pauseUI.transform, "ResumeGame", ui, "Resume").gameObject;
-		ui.pauseMenuBackButtonText = Text("Label", Button(ui.pauseUI.transform, "OnQuitButtonPressed", ui).transform, "Back To Hub");
-		Button(ui.pauseUI.transform, "SkipToNextLevel", ui, "Skip Level");
-		Button(ui.pauseUI.transform, "OnSaveAndReturnToMenu", ui, "Save and Return to Menu");
+		OnSelected backToHub = Button(ui.pauseUI.transform, "OnQuitButtonPressed", ui);
+		ui.pauseMenuBackButtonText = Text("Label", backToHub.transform, "Back To Hub");
+		Grid(1, ui.resumeButton.transform, backToHub, Button(ui.pauseUI.transform, "SkipToNextLevel", ui, "Skip Level"),
+			Button(ui.pauseUI.transform, "OnSaveAndReturnToMenu", ui, "Save and Return to Menu"));
 
 		GameOverUI gameOver = ui.gameOverUI = Add<GameOverUI>("GameOverUI", canvas, false);
 		gameOver.gameCompleteImage = Image("GameCompleteLogo", gameOver.transform, new Sprite("game complete"), false);
@@ -277,6 +282,8 @@ static class Scenes
 		SetSliderSpriteBasedOnSliderValue Slider(string name, string method)
 		{
 			Slider slider = Add<Slider>(name, options.transform);
+			// Above 0, as OnMusicSliderChanged asks: a volume of 0 would be negative infinity dB.
+			slider.minValue = 0.0001f;
 			slider.value = 1f;
 			Text("Label", slider.transform, name.Replace("Slider", " Volume"));
 			Wire(slider.gameObject, method, options);
@@ -290,7 +297,7 @@ static class Scenes
 		options.musicSlider = options.musicHandleSetter.sliderToCheck;
 		options.sfxHandleSetter = Slider("SFXSlider", "OnSFXSliderChanged");
 		options.sfxSlider = options.sfxHandleSetter.sliderToCheck;
-		Button(options.transform, "SaveOptions", options, "Back");
+		Grid(1, options.fullScreenButtonOnSelect, slowMo, options.musicSlider, options.sfxSlider, Button(options.transform, "SaveOptions", options, "Back"));
 	}
 
 	static void BuildLeaderboards(UIManager ui, OnSelected leaderboardButton)
@@ -300,6 +307,7 @@ static class Scenes
 		board.leaderboardButtonOnSelect = leaderboardButton;
 		board.speedrunButtonOnSelect = Button(t, "SetTitleToSpeedRuns", board, "Speedruns");
 		board.titleButtons = new List<Button> { board.speedrunButtonOnSelect.GetComponent<Button>(), Button(t, "SetTitleToHell", board, "Fewest Deaths").GetComponent<Button>() };
+		Grid(2, board.titleButtons.ToArray());
 		board.modeButtons = new[] { "SetModeToGlobal", "SetModeToFriends", "SetModeToPlayer" }.Select(m => Button(t, m, board, m.Substring(9)).GetComponent<Button>()).ToList();
 		board.speedrunHeaders = Text("SpeedrunHeadersRow", t, "Rank  Name  Progress  Time").gameObject;
 		board.fewestDeathsHeaders = Text("FewestDeathsHeadersRow", t, "Rank  Name  Progress  Deaths").gameObject;
@@ -316,6 +324,7 @@ static class Scenes
 			board.slots.Add(slot);
 		}
 		Button back = Button(t, "GoBack", board, "Back").GetComponent<Button>();
+		Grid(1, back);
 		// The hidden mode buttons sit between the titles and the list; Back is below them.
 		Navigation nav = board.modeButtons[0].navigation;
 		nav.mode = Navigation.Mode.Explicit;

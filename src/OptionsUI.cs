@@ -27,6 +27,7 @@ public class OptionsUI : MonoBehaviour
     {
         SetFullscreen();
         SetSliders();
+        slowMoModeText.text = PlayerPrefs.GetInt("SlowMoMode", 0) > 0 ? "Slow Mo Mode Enabled" : "Slow Mo Mode Disabled";
     }
 
     private void OnDisable()

@@ -83,7 +83,7 @@ public class StartJobsTests : HostTest
 		Do("click ShowModeSelectUI");
 		Assert.Contains("Continue your saved run?", Shown());
 		Do("click OnNoSelected");
-		Assert.Contains("[PlayGame(2)] Chill", Shown());
+		Assert.Contains("> [PlayGame(2)] Chill", Shown());
 		Do("click GoBack", "click ShowModeSelectUI", "click OnYesSelected", "wait 1");
 		string hub = Shown();
 		Assert.Contains("Time Spent: 00:10:0", hub);
@@ -202,7 +202,7 @@ public class StartJobsTests : HostTest
 	public void Job16_OptionsAreAppliedAndKeptAcrossStarts()
 	{
 		Boot();
-		Do("click ShowOptionsUI", "click ToggleFullscreen", "click ToggleSlowMoMode", "slide MusicSlider 0.5", "slide SFXSlider 0.25");
+		Do("click ShowOptionsUI", "click ToggleFullscreen", "click ToggleSlowMoMode", "slide MusicSlider 0.5", "slide SFXSlider 0");
 		string options = Shown();
 		Assert.Contains("[ToggleFullscreen] Fullscreen Disabled", options);
 		Assert.Contains("[ToggleSlowMoMode] Slow Mo Mode Enabled", options);
@@ -210,8 +210,9 @@ public class StartJobsTests : HostTest
 		Do("wait 5", "click ShowOptionsUI");
 		options = Shown();
 		Assert.Contains("Fullscreen Disabled", options);
+		Assert.Contains("Slow Mo Mode Enabled", options);
 		Assert.Contains("<MusicSlider> 0.5", options);
-		Assert.Contains("<SFXSlider> 0.25", options);
+		Assert.Contains("<SFXSlider> 0 ", options);
 		Assert.False(UnityEngine.Screen.fullScreen);
 		AdvancedSoundManager.Instance.backgroundMusicSource.outputAudioMixerGroup.audioMixer.GetFloat("musicVol", out float music);
 		Assert.Equal(20f * Mathf.Log10(0.5f), music, 3);
@@ -228,9 +229,9 @@ public class StartJobsTests : HostTest
 		Do("click ShowCreditsUI", "click OpenDiscordLink", "click OpenTwitterLink", "click Back");
 		Assert.Contains("OpenURL: https://chat.example/invite", log.ToString());
 		Assert.Contains("OpenURL: https://social.example/studio", log.ToString());
-		Do("click ShowAreYouSurePanel");
+		Do("key Escape");
 		Assert.Contains("Are you sure you want to quit?", Shown());
-		Do("click OnNoSelected");
+		Do("key RightArrow", "key Return");
 		Assert.DoesNotContain("Are you sure", Shown());
 		Assert.False(Application.QuitRequested);
 		Do("click ShowAreYouSurePanel", "click OnYesSelected");

@@ -64,7 +64,7 @@ namespace UnityEngine.UI
 		public virtual void OnMove(AxisEventData eventData)
 		{
 			Selectable next = FindSelectable(eventData.moveVector);
-			if (next != null && EventSystem.current != null) EventSystem.current.SetSelectedGameObject(next.gameObject);
+			if (next != null && next.isActiveAndEnabled && EventSystem.current != null) EventSystem.current.SetSelectedGameObject(next.gameObject);
 		}
 	}
 

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -67,7 +68,7 @@ namespace UnityEngine
 			return t.IsClass && !t.IsAbstract && (t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(t);
 		}
 
-		// Copies serialized fields as Instantiate does: containers and plain classes deep, Object references re-pointed through map.
+		// Copies serialized fields as Instantiate does: containers, plain classes and structs holding references deep, Object references re-pointed through map.
 		internal static void Copy(object from, object to, Dictionary<Object, Object> map)
 		{
 			foreach (FieldInfo f in Of(from.GetType())) f.SetValue(to, CopyValue(f.GetValue(from), map));
@@ -79,8 +80,8 @@ namespace UnityEngine
 			{
 				case null: return null;
 				case Object o: return map.TryGetValue(o, out Object m) ? m : o;
-				case string _:
-				case ValueType _: return v;
+				case string _: return v;
+				case ValueType _ when !Of(v.GetType()).Any(f => typeof(Object).IsAssignableFrom(f.FieldType)): return v;
 				case Array a:
 					Array arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
 					for (int i = 0; i < a.Length; i++) arr.SetValue(CopyValue(a.GetValue(i), map), i);
