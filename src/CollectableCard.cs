@@ -26,6 +26,7 @@ public class CollectableCard : Card
 			player.suitSelector.UnlockSuit(cardSuit);
 		}
 
+		AdvancedSoundManager.Instance.PlayAudioEventOn(player.cardPickup, player.m_gcObjAudioSource, true);
 		Singleton<UIManager>.Instance.SetCurrentCardUI(player);
 
 		// The card leaves the board; the player stands on its tile.

@@ -381,7 +381,9 @@ public class Player : MovingCard
         yield return new WaitForSeconds(RESPAWN_DURATION);
 
         CurrentTile.RemovePlayerFromTile(this);
-        SetupCard(startingCardDetail);
+        // Deaths do not restart the room in this mode: cards taken stay taken, so the card keeps
+        // its rank and suit and only turns back as it began the level.
+        SetupCard(new CardDetail(cardRank, cardSuit) { IsCardSideways = startingCardDetail.IsCardSideways });
         SetObjectPositionOn(startingTile);
         ResetBurst();
         HasPlayerStartedMoving = false;

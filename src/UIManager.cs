@@ -337,6 +337,7 @@ public class UIManager : Singleton<UIManager>
 	{
 		CardDetail cd = new CardDetail(Singleton<GameBoard>.Instance.endCard);
 		Singleton<GameBoard>.Instance.player.SetupCard(cd);
+		GameStats.Instance.UpdateHubCardRank(cd.cardRank);
 		this.NextLevel();
 	}
 

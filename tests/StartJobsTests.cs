@@ -123,6 +123,12 @@ public class StartJobsTests : HostTest
 		Assert.Contains("Use the left stick to move", Shown());
 		Do("key Q");
 		Assert.Contains("Use WASD or the arrow keys to move", Shown());
+
+		// An ability's hint leaves a blank for the controller's button prompt.
+		Continue(save => save.currentGameMode = GameMode.Casual);
+		Do("key W", "key A", "key A", "key A", "key A", "key W", "key W", "wait 2", "pad DPadUp");
+		Assert.Contains("Press                 to turn your card", Shown());
+		Assert.Contains("XButtonPrompt: XButton", Shown());
 	}
 
 	[Fact]
@@ -136,6 +142,8 @@ public class StartJobsTests : HostTest
 		Assert.Contains("Your current card in this area is a Six of clubs", Shown());
 		Do("key S", "key D", "key D", "key D", "key D", "key W");
 		Assert.Contains("This area is Locked\n  You need at least a six of diamonds", Shown());
+		Do("key W");
+		Assert.Equal((2, 6), At(Shown(), '@'));
 		Do("key S", "key A", "key A", "key W");
 		Assert.Contains("Your current card in this area is a Two of no suit", Shown());
 		Do("key W", "wait 1");

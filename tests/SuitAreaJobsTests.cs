@@ -108,9 +108,17 @@ public class SuitAreaJobsTests : HostTest
 	[Fact]
 	public void Job08_TheFourSuitAbilities()
 	{
+		// Refused while the suit is locked, then had with the club card; refused on a white crossed tile.
 		Level(Club, 0);
+		Keys("Q");
+		Assert.Contains("Card: TWO of NONE\n", Shown());
 		Keys("D D Q");
 		Assert.Contains("Card: TWO of CLUBS, sideways", Shown());
+		Level(Club, 2);
+		Keys("D");
+		Do("wait 2");
+		Keys("D D D D Q");
+		Assert.Contains("Card: EIGHT of CLUBS, face down\n", Shown());
 
 		// The dash slides to the goal without flipping the card, which five steps would.
 		Level(Diamond, 0);
@@ -134,13 +142,23 @@ public class SuitAreaJobsTests : HostTest
 	[Fact]
 	public void Job09_HazardsKillTheCardWhichRespawnsOrRestartsTheRoomAndDeathsAreCounted()
 	{
+		// The +3 is taken, then the card steps back into the scissors: it comes back on the start
+		// tile face up and upright with the rank it has now, and the level can still be cleared.
 		Level(Club, 2);
-		Keys("D D D");
+		Keys("D");
+		Do("wait 2");
+		Keys("D D D A");
 		Do("wait 1.5");
 		Assert.Contains("PLAYER DIED: Scissors", log.ToString());
 		Assert.Contains("Achievement unlocked: GET_FIRST_DEATH", log.ToString());
 		Assert.Equal((4, 2), At(Shown(), '@'));
+		Assert.Contains("Card: EIGHT of CLUBS\n", Shown());
 		Assert.Equal(1, GameStats.Instance.TotalNumberOfDeathsForCurrentRun);
+		Keys("D");
+		Do("wait 1");
+		Keys("D D D D D Q D D D");
+		Do("wait 3");
+		Assert.Contains("Goal: JACK of CLUBS, sideways", Shown());
 
 		Level(Club, 2, GameMode.FewestDeaths);
 		Keys("D D D");
@@ -164,6 +182,11 @@ public class SuitAreaJobsTests : HostTest
 		Assert.Equal(RANK.EIGHT, SaveManager.Instance.mySaveData.currentClubRank);
 		Assert.True(GameStats.Instance.IsAreaUnlocked(Areas.Diamond));
 		Assert.Contains("Goal: JACK of CLUBS, sideways", Shown());
+
+		// Skip Level counts as clearing the level: the next one starts with its end card.
+		Do("key Escape", "click SkipToNextLevel", "wait 2");
+		Assert.Contains("Card: JACK of CLUBS", Shown());
+		Assert.Equal(RANK.JACK, JsonUtility.FromJson<SaveData>(PlayerPrefs.GetString("Save")).currentClubRank);
 	}
 
 	[Fact]
