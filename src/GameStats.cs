@@ -177,7 +177,7 @@ public class GameStats
 	}
 
 	/// <summary>
-	/// Called on the exit stairs: the current suit area keeps the card's rank.
+	/// Called on the exit stairs and by Skip Level: the current suit area keeps the card's rank.
 	/// </summary>
 	public void UpdateHubCardRank(RANK rank)
 	{

@@ -381,8 +381,8 @@ public class Player : MovingCard
         yield return new WaitForSeconds(RESPAWN_DURATION);
 
         CurrentTile.RemovePlayerFromTile(this);
-        // Deaths do not restart the room in this mode: cards taken stay taken, so the card keeps
-        // its rank and suit and only turns back as it began the level.
+        // Outside Fewest Deaths the room is not restarted: cards taken stay taken, so the card
+        // keeps its rank and suit and only turns back as it began the level.
         SetupCard(new CardDetail(cardRank, cardSuit) { IsCardSideways = startingCardDetail.IsCardSideways });
         SetObjectPositionOn(startingTile);
         ResetBurst();
