@@ -18,7 +18,7 @@ public class Arrow : MonoBehaviour {
     }
     void Update() {
         if (!shouldStartMoving) return;
-        transform.position += transform.right * Time.deltaTime * 5f;
+        transform.position += transform.right * Time.deltaTime * movementSpeed;
     }
     void OnBecameInvisible() {
         if (arrowRenderer.enabled) {

@@ -36,8 +36,8 @@ public class Bonfire : Enemy {
             } else {
                 Destroy(tempEnemy.gameObject);
             }
-
-            base.Attack();
         }
+
+        base.Attack();
     }
 }

@@ -14,6 +14,7 @@ public class Enemy : MoveableObjectOnTile
 
     public EnemyDetail            enemyDetails;
     protected  float              attackTimePassed;
+    protected  float              lifeTimeLeft;
     protected  bool               isEnemyDead;
     protected  EnemyWayPoint      currentWayPoint;
     private    bool                 isCurrentlyProcessingWayPoints;
@@ -25,6 +26,7 @@ public class Enemy : MoveableObjectOnTile
         // A lifeDuration of zero is read as "never expires"; -1 is the sentinel that ProcessLife
         // skips.
         if (enemyDetails.lifeDuration == 0) enemyDetails.lifeDuration = -1f;
+        lifeTimeLeft = enemyDetails.lifeDuration;
         movementSpeedDuration = details.enemySpeed;
 
         // Index 0 is treated as the starting point, so the first target is the second waypoint;
@@ -155,12 +157,13 @@ public class Enemy : MoveableObjectOnTile
 
     protected virtual void ProcessLife()
     {
-        // lifeDuration is stored on the shared EnemyDetail and decremented in place.
+        // Each enemy counts down its own copy of lifeDuration, as one EnemyDetail can set up
+        // several enemies.
         if (enemyDetails.lifeDuration != -1f && !isEnemyDead)
         {
-            enemyDetails.lifeDuration -= Time.deltaTime;
+            lifeTimeLeft -= Time.deltaTime;
 
-            if (enemyDetails.lifeDuration <= 0f)
+            if (lifeTimeLeft <= 0f)
             {
                 // Marked dead before the callback so it runs only once even if the subclass keeps
                 // the object alive.

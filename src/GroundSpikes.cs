@@ -33,7 +33,7 @@ public class GroundSpikes : Enemy
     public void ForceRetracted()
     {
         forceRetracted = true;
-        if (AreSpikesExtended)
+        if (AreSpikesExtended || IsAttacking)
         {
             AdvancedSoundManager.Instance.PlayAudioEventOn(spikeRetractSFX, m_gcObjAudioSource, false, 0f);
             CancelAttack();

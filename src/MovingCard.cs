@@ -258,9 +258,8 @@ public class MovingCard : Card
             // target.
             float t = time / duration;
             transform.position = Vector3.Lerp(startPos, endPos, t);
-            // The fixed wait of 0.05 s is longer than a frame while the step grows by deltaTime,
-            // so a 0.1 s move shows only a few steps.
-            yield return new WaitForSeconds(0.05f);
+            // One step a frame, as time grows by each frame's deltaTime.
+            yield return null;
         }
 
         this.TileCurrentlyMovingTo = null;

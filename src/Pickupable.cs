@@ -158,9 +158,9 @@ public class Pickupable : MoveableObjectOnTile {
             float t = time / duration;
 
             transform.position = Vector3.Lerp(startPos, endPos, t);
-            // Steps every 0.05 s while time only adds one frame's deltaTime, so the move takes
-            // much longer than duration. Position is not snapped to the end after the loop.
-            yield return new WaitForSeconds(.05f);
+            // One step a frame, as time grows by each frame's deltaTime; Lerp clamps the last step
+            // onto the end.
+            yield return null;
         }
 
         CurrentTile = tileToMoveTo;

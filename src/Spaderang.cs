@@ -58,14 +58,13 @@ public class Spaderang : MonoBehaviour
 
 	private void Update()
 	{
-		// Movement stops while the pause UI is shown, as this step ignores timeScale.
+		// Movement stops while the pause UI is shown.
 		if (shouldStartMoving && !Singleton<UIManager>.Instance.pauseUI.activeSelf)
 		{
 			Vector3 position = tileToReach.transform.position;
 			position.z = 1f;
-			// A fixed 0.1 units each frame, not scaled by deltaTime, so speed follows frame rate
-			// and movementSpeed goes unused.
-			Vector3 vector = Vector2.MoveTowards(base.transform.position, position, 0.1f);
+			// movementSpeed units a second, whatever the frame rate.
+			Vector3 vector = Vector2.MoveTowards(base.transform.position, position, movementSpeed * Time.deltaTime);
 			vector.z = 1f;
 			base.transform.position = vector;
 			// Reaching within 0.01 of the target tile bursts and returns the weapon.

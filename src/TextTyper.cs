@@ -76,15 +76,16 @@ public class TextTyper : MonoBehaviour
         }
 
         // The prompt image appears only for a non-negative index with a non-keyboard control, and
-        // the index must be valid in buttonPrompts.
+        // the index must be valid in buttonPrompts; an earlier hint's prompt is hidden.
         if(tutorialImageIndex >= 0 && GameStats.Instance.currentControlType != BindingSourceType.KeyBindingSource)
         {
-            buttonPrompts[currentTutorialImageIndex].gameObject.SetActive(true);
+            for(int i = 0; i < buttonPrompts.Count; i++)
+            {
+                buttonPrompts[i].gameObject.SetActive(i == currentTutorialImageIndex);
+            }
         }
         else
         {
-            // Prompts are not hidden on the branch above, so one left on from an earlier hint
-            // stays visible there.
             foreach(GameObject button in buttonPrompts)
             {
                 button.gameObject.SetActive(false);

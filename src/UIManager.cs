@@ -585,15 +585,18 @@ public class UIManager : Singleton<UIManager>
 		if (GameStats.Instance.CurrentGameMode == GameMode.FewestDeaths)
 		{
 			this.deathCountText.gameObject.SetActive(true);
+			this.timeSpentText.gameObject.SetActive(false);
 			this.SetDeathCountText();
 		}
 		else if (GameStats.Instance.CurrentGameMode == GameMode.Speedrun)
 		{
+			this.deathCountText.gameObject.SetActive(false);
 			this.timeSpentText.gameObject.SetActive(true);
 			this.SetTimeSpentText();
 		}
 		else
 		{
+			this.deathCountText.gameObject.SetActive(false);
 			this.timeSpentText.gameObject.SetActive(false);
 		}
 		this.inGameUI.SetActive(true);

@@ -97,6 +97,8 @@ public class StartJobsTests : HostTest
 	{
 		NewGame(2);
 		Assert.Equal((4, 4), At(Shown(), '@'));
+		// The camera fits the two rows used: a width of 6 + 1.
+		Assert.Equal((7f + 4f) * Screen.height / Screen.width * 0.5f, UIManager.Instance.gameVirtualCamera.m_Lens.OrthographicSize);
 		Do("key D");
 		Assert.Contains("Card: TWO of SPADES, face down", Shown());
 		Do("key D", "key D");
@@ -129,6 +131,12 @@ public class StartJobsTests : HostTest
 		Do("key W", "key A", "key A", "key A", "key A", "key W", "key W", "wait 2", "pad DPadUp");
 		Assert.Contains("Press                 to turn your card", Shown());
 		Assert.Contains("XButtonPrompt: XButton", Shown());
+
+		// Skipped on to the club boss (by way of Club2's X and Club3 with no hint), only its B is shown.
+		for (int level = 1; level <= 4; level++)
+			Do("pad Start", "click SkipToNextLevel", "wait 1");
+		Assert.Contains("BButtonPrompt: BButton", Shown());
+		Assert.DoesNotContain("XButtonPrompt", Shown());
 	}
 
 	[Fact]

@@ -133,9 +133,17 @@ public class SuitAreaJobsTests : HostTest
 		Assert.Equal((4, 10), At(Shown(), 't'));
 		Assert.Equal((-1, -1), At(Shown(), '|'));
 
-		// The carried block goes into the gap ahead and bridges it once dropped.
+		// The carried block goes into the gap ahead and bridges it once dropped; the card and the
+		// block each take their 0.1 s to move a tile.
 		Level(Heart, 1);
-		Keys("D E D E D");
+		Keys("D E");
+		Engine.SetKey(InControl.Key.D, true);
+		GameHost.Run(GameHost.FrameTime);
+		Engine.SetKey(InControl.Key.D, false);
+		GameHost.Run(0.15f);
+		Assert.Equal(4, GameBoard.Instance.player.CurrentTile.y);
+		Assert.All(UnityEngine.Object.FindObjectsOfType<Pickupable>(), block => Assert.False(block.IsObjectMoving));
+		Keys("~ E D");
 		Assert.Equal((4, 5), At(Shown(), '@'));
 	}
 
@@ -155,7 +163,7 @@ public class SuitAreaJobsTests : HostTest
 		Assert.Contains("Card: EIGHT of CLUBS\n", Shown());
 		Assert.Equal(1, GameStats.Instance.TotalNumberOfDeathsForCurrentRun);
 		Keys("D");
-		Do("wait 1");
+		Do("wait 1.5");
 		Keys("D D D D D Q D D D");
 		Do("wait 3");
 		Assert.Contains("Goal: JACK of CLUBS, sideways", Shown());
@@ -168,6 +176,16 @@ public class SuitAreaJobsTests : HostTest
 		Assert.Contains("Deaths: 1", Shown());
 		Assert.Equal((4, 2), At(Shown(), '@'));
 		Assert.Contains("Goal: EIGHT of CLUBS, sideways", Shown());
+
+		// Spikes forced down in their windup, as the spade boss's death does, stay down.
+		Level(Spade, 2);
+		Keys("D");
+		GroundSpikes spikes = UnityEngine.Object.FindObjectOfType<GroundSpikes>();
+		for (int frame = 0; frame < 600 && !spikes.IsAttacking; frame++)
+			GameHost.Run(GameHost.FrameTime);
+		spikes.ForceRetracted();
+		GameHost.Run(1);
+		Assert.Equal((4, 4), At(Shown(), 'v'));
 	}
 
 	[Fact]
