@@ -10,7 +10,7 @@ public class StartNewGameState : State
 		Singleton<UIManager>.Instance.rawImageOfGame.transform.localPosition = Vector3.zero;
 		Singleton<UIManager>.Instance.gameLogo.SetActive(false);
 		Singleton<UIManager>.Instance.ShowInGameUI();
-		Singleton<UIManager>.Instance.SetupGameForOpenningCutscene();
+		Singleton<UIManager>.Instance.SetupGameForOpeningCutscene();
 		base.OnStateEnter();
 	}
 

@@ -73,9 +73,9 @@ public class UIManager : Singleton<UIManager>
 			}
 			// Time stops adding at 72000 seconds (20 hours), the same limit SetTimeSpentText uses
 			// for its "Max" text.
-			if (GameStats.Instance.TotalPlayTimeForCurrentRunInSeconds.TotalSeconds < 72000.0)
+			if (GameStats.Instance.TotalPlayTimeForCurrentRunInSeconds.TotalSeconds < MAX_PLAY_TIME)
 			{
-				GameStats.Instance.TotalPlayTimeForCurrentRunInSeconds += TimeSpan.FromSeconds((double)Time.deltaTime);
+				GameStats.Instance.TotalPlayTimeForCurrentRunInSeconds += TimeSpan.FromSeconds(Time.deltaTime);
 				this.SetTimeSpentText();
 			}
 		}
@@ -121,7 +121,7 @@ public class UIManager : Singleton<UIManager>
 		this.tutorialTextTyper.TypeOutText(tutorialText, tutorialImageIndex);
 	}
 
-	public void SetupGameForOpenningCutscene()
+	public void SetupGameForOpeningCutscene()
 	{
 		SceneManager.LoadScene("OpeningCutScene");
 	}
@@ -133,7 +133,7 @@ public class UIManager : Singleton<UIManager>
 	/// </summary>
 	public void SetGameCameraOrthographicSize(float levelWidth)
 	{
-		this.gameVirtualCamera.m_Lens.OrthographicSize = (levelWidth + 4f) * (float)Screen.height / (float)Screen.width * 0.5f;
+		this.gameVirtualCamera.m_Lens.OrthographicSize = (levelWidth + 4f) * Screen.height / Screen.width * 0.5f;
 	}
 
 	/// <summary>
@@ -148,7 +148,7 @@ public class UIManager : Singleton<UIManager>
 		{
 			GameStats.Instance.currentArea = Areas.Tutorial;
 			SaveManager.Instance.StartNewGame(GameStats.Instance.CurrentGameMode);
-			ScreenFadeManager.Instance.TriggerFadeIn(new Action(this.OnStartNewGame));
+			ScreenFadeManager.Instance.TriggerFadeIn(this.OnStartNewGame);
 			return;
 		}
 		UIManager.ShouldAutoReloadLevel = false;
@@ -163,7 +163,7 @@ public class UIManager : Singleton<UIManager>
 	{
 		GameStats.Instance.currentArea = Areas.Hub;
 		GameStats.Instance.CurrentGameMode = SaveManager.Instance.mySaveData.currentGameMode;
-		ScreenFadeManager.Instance.TriggerFadeIn(new Action(this.OnPlayGameAndStartMusic));
+		ScreenFadeManager.Instance.TriggerFadeIn(this.OnPlayGameAndStartMusic);
 	}
 
 	private void OnStartNewGame()
@@ -199,7 +199,7 @@ public class UIManager : Singleton<UIManager>
 			GameStats.Instance.TotalNumberOfDeathsForCurrentRun++;
 			this.SetDeathCountText();
 		}
-		ScreenFadeManager.Instance.TriggerFadeIn(new Action(this.OnRestartLevel));
+		ScreenFadeManager.Instance.TriggerFadeIn(this.OnRestartLevel);
 	}
 
 	private void OnRestartLevel()
@@ -255,10 +255,10 @@ public class UIManager : Singleton<UIManager>
 
 	public void ShowLeaderboardUI()
 	{
-		ScreenFadeManager.Instance.TriggerFadeIn(new Action(this.OnFadeInLeaaderboardUI));
+		ScreenFadeManager.Instance.TriggerFadeIn(this.OnFadeInLeaderboardUI);
 	}
 
-	private void OnFadeInLeaaderboardUI()
+	private void OnFadeInLeaderboardUI()
 	{
 		this.leaderboardUI.gameObject.SetActive(true);
 		ScreenFadeManager.Instance.currentEventSystem.SetSelectedGameObject(this.leaderboardUI.speedrunButtonOnSelect.gameObject);
@@ -281,12 +281,12 @@ public class UIManager : Singleton<UIManager>
 			(UnityEngine.Object.Instantiate(Resources.Load("Prefabs/LeaderboardEntryPanel"), base.transform) as GameObject).transform.localPosition = Vector3.zero;
 			return;
 		}
-		ScreenFadeManager.Instance.TriggerFadeIn(new Action(this.OnBackToMenu));
+		ScreenFadeManager.Instance.TriggerFadeIn(this.OnBackToMenu);
 	}
 
 	public void BackToMenuFromLeaderboardEntryPanel()
 	{
-		ScreenFadeManager.Instance.TriggerFadeIn(new Action(this.OnBackToMenu));
+		ScreenFadeManager.Instance.TriggerFadeIn(this.OnBackToMenu);
 	}
 
 	private void OnBackToMenu()
@@ -297,7 +297,7 @@ public class UIManager : Singleton<UIManager>
 	public void OnSaveAndReturnToMenu()
 	{
 		SaveManager.Instance.Save();
-		ScreenFadeManager.Instance.TriggerFadeIn(new Action(this.OnBackToMenu));
+		ScreenFadeManager.Instance.TriggerFadeIn(this.OnBackToMenu);
 	}
 
 	/// <summary>
@@ -310,7 +310,7 @@ public class UIManager : Singleton<UIManager>
 			this.OnQuitToMenu();
 			return;
 		}
-		ScreenFadeManager.Instance.TriggerFadeIn(new Action(this.OnQuitToHub));
+		ScreenFadeManager.Instance.TriggerFadeIn(this.OnQuitToHub);
 	}
 
 	private void OnQuitToMenu()
@@ -335,9 +335,9 @@ public class UIManager : Singleton<UIManager>
 	/// </summary>
 	public void SkipToNextLevel()
 	{
-		CardDetail cd = new CardDetail(Singleton<GameBoard>.Instance.endCard);
-		Singleton<GameBoard>.Instance.player.SetupCard(cd);
-		GameStats.Instance.UpdateHubCardRank(cd.cardRank);
+		CardDetail endCardDetail = new CardDetail(Singleton<GameBoard>.Instance.endCard);
+		Singleton<GameBoard>.Instance.player.SetupCard(endCardDetail);
+		GameStats.Instance.UpdateHubCardRank(endCardDetail.cardRank);
 		this.NextLevel();
 	}
 
@@ -374,16 +374,16 @@ public class UIManager : Singleton<UIManager>
 		base.CancelInvoke("TriggerArrowRemoval");
 		// Arrows are destroyed 0.3 s later, while the fade is covering the screen.
 		base.Invoke("TriggerArrowRemoval", 0.3f);
-		ScreenFadeManager.Instance.TriggerFadeIn(new Action(this.OnNextLevel));
+		ScreenFadeManager.Instance.TriggerFadeIn(this.OnNextLevel);
 	}
 
 	private void TriggerArrowRemoval()
 	{
-		Arrow[] array = UnityEngine.Object.FindObjectsOfType<Arrow>();
+		Arrow[] arrows = UnityEngine.Object.FindObjectsOfType<Arrow>();
 		// Each arrow's GameObject is destroyed; Unity only removes it at the end of the frame.
-		for (int i = array.Length - 1; i >= 0; i--)
+		for (int i = arrows.Length - 1; i >= 0; i--)
 		{
-			UnityEngine.Object.Destroy(array[i].gameObject);
+			UnityEngine.Object.Destroy(arrows[i].gameObject);
 		}
 	}
 
@@ -422,11 +422,11 @@ public class UIManager : Singleton<UIManager>
 		if (GameStats.Instance.CurrentGameMode == GameMode.FewestDeaths)
 		{
 			// The count is capped at 72000; at the cap the label changes to "Max Deaths Reached".
-			if (GameStats.Instance.TotalNumberOfDeathsForCurrentRun > 72000)
+			if (GameStats.Instance.TotalNumberOfDeathsForCurrentRun > MAX_DEATHS_ALLOWED)
 			{
-				GameStats.Instance.TotalNumberOfDeathsForCurrentRun = 72000;
+				GameStats.Instance.TotalNumberOfDeathsForCurrentRun = MAX_DEATHS_ALLOWED;
 			}
-			if (GameStats.Instance.TotalNumberOfDeathsForCurrentRun < 72000)
+			if (GameStats.Instance.TotalNumberOfDeathsForCurrentRun < MAX_DEATHS_ALLOWED)
 			{
 				this.deathCountText.text = "Deaths: " + GameStats.Instance.TotalNumberOfDeathsForCurrentRun;
 				return;
@@ -439,7 +439,7 @@ public class UIManager : Singleton<UIManager>
 	{
 		// Hours is the hours part of the TimeSpan, not total hours, so under the 20 hour cap it
 		// never passes 19.
-		if (GameStats.Instance.TotalPlayTimeForCurrentRunInSeconds.TotalSeconds < 72000.0)
+		if (GameStats.Instance.TotalPlayTimeForCurrentRunInSeconds.TotalSeconds < MAX_PLAY_TIME)
 		{
 			this.timeSpentText.text = "Time Spent: " + string.Format("{0:00}:{1:00}:{2:00}", GameStats.Instance.TotalPlayTimeForCurrentRunInSeconds.Hours, GameStats.Instance.TotalPlayTimeForCurrentRunInSeconds.Minutes, GameStats.Instance.TotalPlayTimeForCurrentRunInSeconds.Seconds);
 			return;
@@ -704,9 +704,6 @@ public class UIManager : Singleton<UIManager>
 
 	private PlayerActions controls;
 
-	/// <summary>
-	/// Both limits are 72000; the code uses the literal instead of these constants.
-	/// </summary>
 	private const int MAX_PLAY_TIME = 72000;
 
 	private const int MAX_DEATHS_ALLOWED = 72000;
