@@ -95,12 +95,12 @@ public class AdvancedSoundManager : MonoBehaviour
         if (backgroundMusicSource.enabled && backgroundMusicSource.clip != null && backgroundMusicSource.clip.name == audioEventName) {
             backgroundMusicSource.Play();
         } else {
-            AudioEvent trackToPlest = GetBackgroundMusic(audioEventName);
-            if (trackToPlest != null) {
+            AudioEvent trackToPlay = GetBackgroundMusic(audioEventName);
+            if (trackToPlay != null) {
                 // A disabled music source quietly skips a known track; only an unknown name is
                 // logged.
                 if (backgroundMusicSource.enabled) {
-                    trackToPlest.Play(backgroundMusicSource);
+                    trackToPlay.Play(backgroundMusicSource);
                 }
             } else {
                 Debug.LogError(audioEventName + " was not found");

@@ -22,19 +22,19 @@ public class Bonfire : Enemy {
         surroundingTiles.RemoveAll(x => (x == null || x.OBJOnTile != null || x.PickupableOnTile != null));
 
         for (int i = 0; i < surroundingTiles.Count; i++) {
-            GameObject temp = Instantiate(fireEmberPrefab, CurrentTile.transform.position, Quaternion.identity) as GameObject;
-            CurrentTile.AddGameObjectToCleanup(temp);
-            Enemy tempEnemy = temp.GetComponent<Enemy>();
+            GameObject emberObject = Instantiate(fireEmberPrefab, CurrentTile.transform.position, Quaternion.identity) as GameObject;
+            CurrentTile.AddGameObjectToCleanup(emberObject);
+            Enemy emberEnemy = emberObject.GetComponent<Enemy>();
             List<EnemyWayPoint> nextTilePosition = new List<EnemyWayPoint>();
             nextTilePosition.Add(new EnemyWayPoint(CurrentTile.x, CurrentTile.y));
-            Tile tempTile = surroundingTiles[i];
-            if (tempTile.OBJOnTile == null && tempTile.PickupableOnTile == null && !tempTile.IsTileBusy) {
-                nextTilePosition.Add(new EnemyWayPoint(tempTile.x, tempTile.y));
-                tempEnemy.SetupEnemy(new EnemyDetail(EnemyType.FireEmber, nextTilePosition, 2f, -1f, 0.2f, false, false, false, false, true));
-                tempEnemy.SetObjectPositionOn(CurrentTile);
-                fireEmbers.Add(tempEnemy.GetComponent<FireEmber>());
+            Tile targetTile = surroundingTiles[i];
+            if (targetTile.OBJOnTile == null && targetTile.PickupableOnTile == null && !targetTile.IsTileBusy) {
+                nextTilePosition.Add(new EnemyWayPoint(targetTile.x, targetTile.y));
+                emberEnemy.SetupEnemy(new EnemyDetail(EnemyType.FireEmber, nextTilePosition, 2f, -1f, 0.2f, false, false, false, false, true));
+                emberEnemy.SetObjectPositionOn(CurrentTile);
+                fireEmbers.Add(emberEnemy.GetComponent<FireEmber>());
             } else {
-                Destroy(tempEnemy.gameObject);
+                Destroy(emberEnemy.gameObject);
             }
         }
 

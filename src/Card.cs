@@ -49,19 +49,19 @@ public class Card : BaseCard
 	/// </summary>
 	public void ChangeCardRank(int valueChange)
 	{
-        int newcardRank = (int)cardRank;
-        newcardRank += valueChange;
+        int newCardRank = (int)cardRank;
+        newCardRank += valueChange;
 
-        if (newcardRank < 0)
+        if (newCardRank < 0)
 		{
-            newcardRank += 13;
+            newCardRank += 13;
 		}
-        else if (newcardRank > 12)
+        else if (newCardRank > 12)
         {
-            newcardRank -= 13;
+            newCardRank -= 13;
         }
 
-        cardRank = (RANK)newcardRank;
+        cardRank = (RANK)newCardRank;
 		SetCardImage();
 	}
 

@@ -46,28 +46,27 @@ public class ClubBoss : Crossbow {
 
         transform.localRotation = Quaternion.identity;
         CurrentTile = tile;
-        Vector3 pos = CurrentTile.transform.position;
-        transform.position = pos;
+        transform.position = CurrentTile.transform.position;
         transform.localPosition = new Vector3(0.5f, 0.5f, 0);
     }
     public override void Attack() {
         if (!Singleton<GameBoard>.Instance.IsCurrentLevelCompleted && !IsDying) {
             AdvancedSoundManager.Instance.PlayAudioEventOn(crossbowFiringEvent, m_gcObjAudioSource);
-            GameObject temp1 = Instantiate(arrowPrefab, transform.position, Quaternion.Euler(0, 0, -90 + transform.rotation.eulerAngles.z)) as GameObject;
-            temp1.GetComponent<SpriteRenderer>().color = Color.blue;
-            temp1.GetComponent<Arrow>().TriggerShot();
+            GameObject blueArrow = Instantiate(arrowPrefab, transform.position, Quaternion.Euler(0, 0, -90 + transform.rotation.eulerAngles.z)) as GameObject;
+            blueArrow.GetComponent<SpriteRenderer>().color = Color.blue;
+            blueArrow.GetComponent<Arrow>().TriggerShot();
 
-            GameObject temp2 = Instantiate(arrowPrefab, transform.position, Quaternion.Euler(0, 0, 90 + transform.rotation.eulerAngles.z)) as GameObject;
-            temp2.GetComponent<SpriteRenderer>().color = Color.green;
-            temp2.GetComponent<Arrow>().TriggerShot();
+            GameObject greenArrow = Instantiate(arrowPrefab, transform.position, Quaternion.Euler(0, 0, 90 + transform.rotation.eulerAngles.z)) as GameObject;
+            greenArrow.GetComponent<SpriteRenderer>().color = Color.green;
+            greenArrow.GetComponent<Arrow>().TriggerShot();
             AdvancedSoundManager.Instance.PlayAudioEventOn(crossbowFiringEvent, m_gcObjAudioSource);
-            GameObject temp3 = Instantiate(arrowPrefab, transform.position, Quaternion.Euler(0, 0, 0 + transform.rotation.eulerAngles.z)) as GameObject;
-            temp3.GetComponent<SpriteRenderer>().color = Color.red;
-            temp3.GetComponent<Arrow>().TriggerShot();
+            GameObject redArrow = Instantiate(arrowPrefab, transform.position, Quaternion.Euler(0, 0, 0 + transform.rotation.eulerAngles.z)) as GameObject;
+            redArrow.GetComponent<SpriteRenderer>().color = Color.red;
+            redArrow.GetComponent<Arrow>().TriggerShot();
 
-            GameObject temp4 = Instantiate(arrowPrefab, transform.position, Quaternion.Euler(0, 0, 180 + transform.rotation.eulerAngles.z)) as GameObject;
-            temp4.GetComponent<SpriteRenderer>().color = Color.yellow;
-            temp4.GetComponent<Arrow>().TriggerShot();
+            GameObject yellowArrow = Instantiate(arrowPrefab, transform.position, Quaternion.Euler(0, 0, 180 + transform.rotation.eulerAngles.z)) as GameObject;
+            yellowArrow.GetComponent<SpriteRenderer>().color = Color.yellow;
+            yellowArrow.GetComponent<Arrow>().TriggerShot();
         }
     }
     public void SetTopLeftGrate(Grate grate) {

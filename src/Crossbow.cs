@@ -53,8 +53,8 @@ public class Crossbow : Enemy {
         if (!Singleton<GameBoard>.Instance.IsCurrentLevelCompleted) {
             AdvancedSoundManager.Instance.PlayAudioEventOn(crossbowFiringEvent, m_gcObjAudioSource);
             crossBowAnimator.SetTrigger("Attack");
-            GameObject temp = Instantiate(arrowPrefab, transform.position, transform.rotation) as GameObject;
-            temp.GetComponent<Arrow>().TriggerShot();
+            GameObject arrow = Instantiate(arrowPrefab, transform.position, transform.rotation) as GameObject;
+            arrow.GetComponent<Arrow>().TriggerShot();
             base.Attack();
         }
     }

@@ -29,20 +29,19 @@ public class FireTriggeringPressurePad : PressurePad
 			// still opens the gates.
 			for (int i = 0; i < tilesToSpawnFireOn.Count; i++)
 			{
-				FireEmber component = (UnityEngine.Object.Instantiate(fireEmberToSpawn, Singleton<GameBoard>.Instance.GetTile((int)tilesToSpawnFireOn[i].x, (int)tilesToSpawnFireOn[i].y).transform) as GameObject).GetComponent<FireEmber>();
-				component.SetupEnemy(enemyDetail);
-				component.SetObjectPositionOn(Singleton<GameBoard>.Instance.GetTile((int)tilesToSpawnFireOn[i].x, (int)tilesToSpawnFireOn[i].y));
+				FireEmber fireEmber = (UnityEngine.Object.Instantiate(fireEmberToSpawn, Singleton<GameBoard>.Instance.GetTile((int)tilesToSpawnFireOn[i].x, (int)tilesToSpawnFireOn[i].y).transform) as GameObject).GetComponent<FireEmber>();
+				fireEmber.SetupEnemy(enemyDetail);
+				fireEmber.SetObjectPositionOn(Singleton<GameBoard>.Instance.GetTile((int)tilesToSpawnFireOn[i].x, (int)tilesToSpawnFireOn[i].y));
 				// The ember's tile is activated but its renderer hidden, so the tile becomes live
 				// without showing its sprite.
-				component.CurrentTile.gameObject.SetActive(true);
-				component.CurrentTile.tileRenderer.enabled = false;
+				fireEmber.CurrentTile.gameObject.SetActive(true);
+				fireEmber.CurrentTile.tileRenderer.enabled = false;
 				// Registering with the tile ties the ember's lifetime to that tile's cleanup.
-				component.CurrentTile.AddGameObjectToCleanup(component.gameObject);
+				fireEmber.CurrentTile.AddGameObjectToCleanup(fireEmber.gameObject);
 			}
 			IsPadPressed = true;
 			spriteRenderer.sprite = pressed;
-			Gate[] array = UnityEngine.Object.FindObjectsOfType<Gate>();
-			foreach (Gate gate in array)
+			foreach (Gate gate in UnityEngine.Object.FindObjectsOfType<Gate>())
 			{
 				gate.OpenGate();
 			}

@@ -189,27 +189,27 @@ public class GameBoard : Singleton<GameBoard> {
 
     public void SetupBoardForSuitLevels(SUIT suitToPrepareFor, LevelObject levelToSetup)
     {
-        CardDetail detailsTuSetup = new CardDetail();
-        detailsTuSetup.cardSuit = suitToPrepareFor;
+        CardDetail detailsToSetup = new CardDetail();
+        detailsToSetup.cardSuit = suitToPrepareFor;
 
         if(suitToPrepareFor == SUIT.CLUBS)
         {
-            detailsTuSetup.cardRank = GameStats.Instance.CurrentClubRank;
+            detailsToSetup.cardRank = GameStats.Instance.CurrentClubRank;
         }
         else if (suitToPrepareFor == SUIT.DIAMONDS)
 		{
-			detailsTuSetup.cardRank = GameStats.Instance.CurrentDiamondRank;
+			detailsToSetup.cardRank = GameStats.Instance.CurrentDiamondRank;
 		}
         else if (suitToPrepareFor == SUIT.SPADES)
         {
-            detailsTuSetup.cardRank = GameStats.Instance.CurrentSpadeRank;
+            detailsToSetup.cardRank = GameStats.Instance.CurrentSpadeRank;
         }
         else if (suitToPrepareFor == SUIT.HEARTS)
 		{
-			detailsTuSetup.cardRank = GameStats.Instance.CurrentHeartRank;
+			detailsToSetup.cardRank = GameStats.Instance.CurrentHeartRank;
 		}
 
-        player.SetupCard(detailsTuSetup);
+        player.SetupCard(detailsToSetup);
         SetupBoard(levelToSetup);
     }
 

@@ -64,9 +64,9 @@ public class Spaderang : MonoBehaviour
 			Vector3 position = tileToReach.transform.position;
 			position.z = 1f;
 			// movementSpeed units a second, whatever the frame rate.
-			Vector3 vector = Vector2.MoveTowards(base.transform.position, position, movementSpeed * Time.deltaTime);
-			vector.z = 1f;
-			base.transform.position = vector;
+			Vector3 nextPosition = Vector2.MoveTowards(base.transform.position, position, movementSpeed * Time.deltaTime);
+			nextPosition.z = 1f;
+			base.transform.position = nextPosition;
 			// Reaching within 0.01 of the target tile bursts and returns the weapon.
 			if (Vector2.Distance(base.transform.position, tileToReach.transform.position) <= 0.01f && !didStartBurst)
 			{
@@ -86,35 +86,35 @@ public class Spaderang : MonoBehaviour
 	{
 		if (collision.gameObject.CompareTag("Enemy"))
 		{
-			Enemy component = collision.gameObject.GetComponent<Enemy>();
-			if (component != null)
+			Enemy enemy = collision.gameObject.GetComponent<Enemy>();
+			if (enemy != null)
 			{
 				// Every hit enemy type ends the flight with a burst; only the spade boss takes 25
 				// damage.
-				if (component.enemyDetails.enemyType == EnemyType.Crossbow)
+				if (enemy.enemyDetails.enemyType == EnemyType.Crossbow)
 				{
-					component.TriggerBurst();
+					enemy.TriggerBurst();
 					if (!didStartBurst)
 					{
 						StartCoroutine(OnTriggerBurst());
 					}
 				}
-				else if (component.enemyDetails.enemyType == EnemyType.SpadeBoss)
+				else if (enemy.enemyDetails.enemyType == EnemyType.SpadeBoss)
 				{
-					((SpadeBoss)component).TakeDamage(25f);
+					((SpadeBoss)enemy).TakeDamage(25f);
 					if (!didStartBurst)
 					{
 						StartCoroutine(OnTriggerBurst());
 					}
 				}
-				else if (component.enemyDetails.enemyType == EnemyType.FireEmber || component.enemyDetails.enemyType == EnemyType.FirePit)
+				else if (enemy.enemyDetails.enemyType == EnemyType.FireEmber || enemy.enemyDetails.enemyType == EnemyType.FirePit)
 				{
 					if (!didStartBurst)
 					{
 						StartCoroutine(OnTriggerBurst());
 					}
 				}
-				else if ((component.enemyDetails.enemyType == EnemyType.Buzzsaw || component.enemyDetails.enemyType == EnemyType.Laser) && !didStartBurst)
+				else if ((enemy.enemyDetails.enemyType == EnemyType.Buzzsaw || enemy.enemyDetails.enemyType == EnemyType.Laser) && !didStartBurst)
 				{
 					StartCoroutine(OnTriggerBurst());
 				}
@@ -151,11 +151,11 @@ public class Spaderang : MonoBehaviour
 	{
 		shouldStartMoving = false;
 		UnityEngine.Object.Destroy(UnityEngine.Object.Instantiate(burstEffect, base.transform.position, base.transform.rotation) as GameObject, 2f);
-		if ((bool)spaderangCollider)
+		if (spaderangCollider)
 		{
 			spaderangCollider.enabled = false;
 		}
-		if ((bool)spaderangSpriteRenderer)
+		if (spaderangSpriteRenderer)
 		{
 			spaderangSpriteRenderer.enabled = false;
 		}
@@ -163,15 +163,15 @@ public class Spaderang : MonoBehaviour
 
 	public virtual void ResetBurst()
 	{
-		if ((bool)burst)
+		if (burst)
 		{
 			burst.gameObject.SetActive(false);
 		}
-		if ((bool)spaderangCollider)
+		if (spaderangCollider)
 		{
 			spaderangCollider.enabled = true;
 		}
-		if ((bool)spaderangSpriteRenderer)
+		if (spaderangSpriteRenderer)
 		{
 			spaderangSpriteRenderer.enabled = true;
 		}

@@ -78,11 +78,11 @@ public class Switch : BaseObjectOnTile
 
 	private Laser GetLaserToControl()
 	{
-		List<Laser> list = new List<Laser>(UnityEngine.Object.FindObjectsOfType<Laser>());
-		// Keeps only lasers sitting on the connected tile's coordinates; list[0] throws if none
+		List<Laser> lasers = new List<Laser>(UnityEngine.Object.FindObjectsOfType<Laser>());
+		// Keeps only lasers sitting on the connected tile's coordinates; lasers[0] throws if none
 		// match.
-		list.RemoveAll((Laser x) => x.CurrentTile.x != connectedTile.x || x.CurrentTile.y != connectedTile.y);
-		return list[0];
+		lasers.RemoveAll((Laser x) => x.CurrentTile.x != connectedTile.x || x.CurrentTile.y != connectedTile.y);
+		return lasers[0];
 	}
 
 	private void TriggerLaser()

@@ -240,33 +240,33 @@ public class Tile : MonoBehaviour
         {
             // This spawn always runs when a prefab is set, whether or not an effect prefab was
             // spawned above.
-            GameObject go = SpawnPrefabOnTile(tileDetails.objOnTilePrefab);
+            GameObject spawnedObject = SpawnPrefabOnTile(tileDetails.objOnTilePrefab);
 
             // if the object on this tile is a gate, set the current tile to this tile.
-            if (go.GetComponent<Gate>())
+            if (spawnedObject.GetComponent<Gate>())
             {
                 // A gate locks its tile. This runs after the type branch, so it overrides the
                 // unlocked default.
-                go.GetComponent<Gate>().CurrentTile = this;
+                spawnedObject.GetComponent<Gate>().CurrentTile = this;
                 IsTileUnlocked = false;
             }
 
             // card on tile handling
-            if (go.GetComponent<BaseCard>())
+            if (spawnedObject.GetComponent<BaseCard>())
             {
                 // Cards are tracked through OBJOnTile, which CleanupTile destroys, so they are not
                 // added to the cleanup list.
-                OBJOnTile = go.GetComponent<BaseCard>();
+                OBJOnTile = spawnedObject.GetComponent<BaseCard>();
             }
-            else if (go.GetComponent<Pickupable>()) // pickupable on tike handling
+            else if (spawnedObject.GetComponent<Pickupable>()) // pickupable on tike handling
             {
                 // Pickupables are also kept off the cleanup list and are expected to be reachable
                 // through PickupableOnTile.
-                go.GetComponent<Pickupable>().SetupPickupable(this);
+                spawnedObject.GetComponent<Pickupable>().SetupPickupable(this);
             }
             else // all other prefabs that are not cards are cleaned up with the tile.
             {
-                gameObjectsToCleanup.Add(go);
+                gameObjectsToCleanup.Add(spawnedObject);
             }
             
         }
@@ -305,7 +305,7 @@ public class Tile : MonoBehaviour
     public void SetTileEffect(ref LevelTile tileDetails)
     {
         // Example: effect value 3 spawns tileEffectPrefabs[2].
-        GameObject go = SpawnPrefabOnTile(tileEffectPrefabs[((int)tileEffect) - 1]);
+        GameObject effectObject = SpawnPrefabOnTile(tileEffectPrefabs[((int)tileEffect) - 1]);
 
         if (tileEffect == TileEffect.Switch)
         {
@@ -315,7 +315,7 @@ public class Tile : MonoBehaviour
             // are cast to int, which truncates, so 2.9 resolves to column 2.
             if (tileDetails.connectedTiles.Count > 0)
             {
-                Switch mySwitch = go.GetComponent<Switch>();
+                Switch mySwitch = effectObject.GetComponent<Switch>();
                 mySwitch.SetupSwitch(Singleton<GameBoard>.Instance.GetTile((int)tileDetails.connectedTiles[0].x, (int)tileDetails.connectedTiles[0].y));
                 mySwitch.CurrentTile = this;
             }
@@ -324,7 +324,7 @@ public class Tile : MonoBehaviour
         {
             if (tileDetails.connectedTiles.Count > 0)
             {
-                go.GetComponent<PressurePad>().SetupPressurePad(Singleton<GameBoard>.Instance.GetTile((int)tileDetails.connectedTiles[0].x, (int)tileDetails.connectedTiles[0].y));
+                effectObject.GetComponent<PressurePad>().SetupPressurePad(Singleton<GameBoard>.Instance.GetTile((int)tileDetails.connectedTiles[0].x, (int)tileDetails.connectedTiles[0].y));
             }
         }
         else if (tileEffect == TileEffect.FireTriggeringPressurePad)
@@ -333,48 +333,48 @@ public class Tile : MonoBehaviour
             {
                 // Unlike the other effects, the fire pad receives the whole connected list, so it
                 // can target more than one tile.
-                go.GetComponent<FireTriggeringPressurePad>().SetupTilesToSpawnFireOn(tileDetails.connectedTiles);
+                effectObject.GetComponent<FireTriggeringPressurePad>().SetupTilesToSpawnFireOn(tileDetails.connectedTiles);
             }
         }
         else if (IsTileEffectAGratePart(tileEffect))// Handle the setup for grate pieces, the color of the tile behind stays the same
         {
             // Only grate prefabs that carry a Gate lock the tile and hide its renderer. Otherwise
             // the tile's colour shows behind the grate.
-            if (go.GetComponent<Gate>())
+            if (effectObject.GetComponent<Gate>())
             {
-                go.GetComponent<Gate>().CurrentTile = this;
+                effectObject.GetComponent<Gate>().CurrentTile = this;
                 this.IsTileUnlocked = false;
                 tileRenderer.enabled = false;
             }
 
             if (tileEffect == TileEffect.GratePartTopLeft)
             {
-                go.name = "TopLeftGrate";
+                effectObject.name = "TopLeftGrate";
                 
             }
             else if (tileEffect == TileEffect.GratePartTopRight)
             {
-                go.name = "TopRightGrate";
+                effectObject.name = "TopRightGrate";
                 // Grate rotations about Z: top-left 0, bottom-left 90, bottom-right 180, top-right
                 // 270.
-                go.transform.localRotation = Quaternion.Euler(0, 0, 270);
+                effectObject.transform.localRotation = Quaternion.Euler(0, 0, 270);
 
             }
             else if (tileEffect == TileEffect.GratePartBottomLeft)
             {
-                go.name = "BottomLeftGrate";
-                go.transform.localRotation = Quaternion.Euler(0, 0, 90);
+                effectObject.name = "BottomLeftGrate";
+                effectObject.transform.localRotation = Quaternion.Euler(0, 0, 90);
 
             }
             else if (tileEffect == TileEffect.GratePartBottomRight)
             {
-                go.name = "BottomRightGrate";
-                go.transform.localRotation = Quaternion.Euler(0, 0, 180);
+                effectObject.name = "BottomRightGrate";
+                effectObject.transform.localRotation = Quaternion.Euler(0, 0, 180);
             }
         }
 
         // add the effect object to the cleanup list so we cleanup per tile, making the bootlegged pooled tiles possible.
-        gameObjectsToCleanup.Add(go);
+        gameObjectsToCleanup.Add(effectObject);
     }
 
     private bool IsTileEffectAGratePart(TileEffect effect)
@@ -388,12 +388,12 @@ public class Tile : MonoBehaviour
     /// <summary>
     /// This function is called whenever something needs to be added to a tile that won't end up being a card or an effect that is created exterally from the Tile class.
     /// </summary>
-    /// <param name="go">The Gameobject we need this tile to track so it is destroyed when the tile is destroyed or reset.</param>
-    public void AddGameObjectToCleanup(GameObject go)
+    /// <param name="objectToCleanup">The Gameobject we need this tile to track so it is destroyed when the tile is destroyed or reset.</param>
+    public void AddGameObjectToCleanup(GameObject objectToCleanup)
     {
         // Use this for objects that other classes spawn onto the tile, so CleanupTile removes them
         // when the tile is reset.
-        gameObjectsToCleanup.Add(go);
+        gameObjectsToCleanup.Add(objectToCleanup);
     }
 
 
@@ -448,10 +448,9 @@ public class Tile : MonoBehaviour
     {
         // Instantiate returns the same kind of object it is given, so prefabToSpawn must be a
         // GameObject asset. Anything else makes the cast give null.
-        GameObject go = Instantiate(prefabToSpawn, this.transform) as GameObject;
-        Vector3 pos = new Vector3(0, 0, 0);
-        go.transform.localPosition = pos;
-        return go;
+        GameObject spawnedObject = Instantiate(prefabToSpawn, this.transform) as GameObject;
+        spawnedObject.transform.localPosition = new Vector3(0, 0, 0);
+        return spawnedObject;
     }
 
     /// <summary>

@@ -151,13 +151,13 @@ public class RotateTurn
     /// </summary>
     /// <param name="rotationAdjustment">The positive or negative value to rotate by</param>
     /// <param name="deduce">How much we should increment the current rotation value to clamp the rotation</param>
-    /// <param name="axi">The axis of rotation this reversal will occur on</param>
-    public RotateTurn(float rotationAdjustment, float deduce, AxisOfRotation axi)
+    /// <param name="axis">The axis of rotation this reversal will occur on</param>
+    public RotateTurn(float rotationAdjustment, float deduce, AxisOfRotation axis)
     {
         // The values are stored as given, so the caller supplies the reversed sign and axis.
         RotationAmount = rotationAdjustment;
         Deduction = deduce;
-        Axis = axi;
+        Axis = axis;
     }
 
 }
