@@ -11,8 +11,6 @@ public class EnemyCard : Enemy
 
         CurrentTile = tile;
 
-        Vector3 tilePos = CurrentTile.transform.position;
-
-        transform.position = tilePos;
+        transform.position = CurrentTile.transform.position;
     }
 }

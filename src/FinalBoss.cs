@@ -77,11 +77,9 @@ public class FinalBoss : Enemy
 
     public void HideAllLasers()
     {
-        Laser[] crossbowsInTheScene =  FindObjectsOfType<Laser>();
-
-        foreach (Laser crossbow in crossbowsInTheScene)
+        foreach (Laser laser in FindObjectsOfType<Laser>())
         {
-            crossbow.ForceLaserToStop();
+            laser.ForceLaserToStop();
         }
     }
 

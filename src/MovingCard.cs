@@ -77,7 +77,7 @@ public class MovingCard : Card
     public int DistanceBetweenTiles(int fromX, int fromY, int toX, int toY)
     {
         // Manhattan distance, e.g. from (1,1) to (4,3) gives 5.
-        return (int)(Mathf.Abs(fromX - toX) + Mathf.Abs(fromY - toY));
+        return Mathf.Abs(fromX - toX) + Mathf.Abs(fromY - toY);
     }
 
     public int DistanceBetweenTiles(Vector2 from, Vector2 to)

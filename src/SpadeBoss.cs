@@ -17,7 +17,7 @@ public class SpadeBoss : Enemy
 
     #region Boss Info
     private const float maxHealth = 100f;
-    private float bossHealth = 100;
+    private float bossHealth = maxHealth;
     #endregion
 
     Vector3 currentTrackedPlayerPos;
