@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 
 /// <summary>
-/// A job test played through the host: its own settings file in a temp folder, typed commands and
+/// A test played through the host: its own settings file in a temp folder, typed commands and
 /// the printed screen.
 /// </summary>
 public abstract class HostTest : IDisposable

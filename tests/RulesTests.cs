@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on, through the game's own classes: progress, unlocks, scores,
+/// The rules play rests on, through the game's own classes: progress, unlocks, scores,
 /// leaderboards, the goal card's rank and the saved run.
 /// </summary>
 public class RulesTests
